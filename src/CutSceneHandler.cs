@@ -90,9 +90,9 @@ public class CutSceneHandler : MonoBehaviour {
     public float PlatformTrueDelay;
 
     /// <summary>
-    /// Never assigned in the shown code, so WaitPlayerAC depends on it being set before
-    /// PlayerACPlay is used.
+    /// The Player-tagged runner that entered, and its Animator; both are taken on entry.
     /// </summary>
+    private MyCharacterController Player;
     private Animator PlayerAC;
     public bool PlayerACPlay;
     public string ACAnim ="";
@@ -246,6 +246,8 @@ public class CutSceneHandler : MonoBehaviour {
     {
         if (col.gameObject.tag == "Player")
         {
+            Player = col.gameObject.GetComponent<MyCharacterController>();
+            PlayerAC = col.gameObject.GetComponent<Animator>();
 
             if (BringChanBack)
             {
@@ -394,11 +396,22 @@ public class CutSceneHandler : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only waits and changes no state, so BringChanBack and Ending gain nothing from this call.
+    /// Stops the runner's platform time, for BringChanBack and Ending.
     /// </summary>
     IEnumerator WaitPlatformTimeFalse()
     {
         yield return new WaitForSeconds(DelayPlatformTimeFalse);
+        Player.PlatformTime = false;
+    }
+
+    IEnumerator WaitBringChanBack()
+    {
+        yield return new WaitForSeconds(ChanDelayBack);
+        if (ChanSetPos)
+        {
+            Player.transform.position = ChanPos;
+        }
+        Player.PlatformTime = true;
     }
 
     IEnumerator WaitGoToActive()
@@ -541,12 +554,10 @@ public class CutSceneHandler : MonoBehaviour {
         End();
     }
 
-    /// <summary>
-    /// Only waits, so SetPlatformTrue has no effect yet.
-    /// </summary>
     IEnumerator WaitPlatformTrue()
     {
         yield return new WaitForSeconds(PlatformTrueDelay);
+        Player.PlatformTime = true;
     }
 
     IEnumerator WaitPlayerAC()

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using UnityEngine.SceneManagement;
 
 
@@ -187,21 +185,21 @@ public class FirstSceneHandler : MonoBehaviour
                             Do = false;
                             StartCoroutine("WaitDo");
                             anim.Play("FirstSceneAgreedAnim");
-                            IAgreeButtonTouched = true;
+                            IAgreeButtonTouched = false;
                         }
                         if (ContinuePerButtonTouched == true && hit.collider == ContinuePerButton)
                         {
                             AllowPermission();
                             Do = false;
                             StartCoroutine("WaitDo");
-                            ContinuePerButtonTouched = true;
+                            ContinuePerButtonTouched = false;
                         }
                         if (SettingsPerButtonTouched == true && hit.collider == SettingsPerButton)
                         {
                             GoToAppSettings();
                             Do = false;
                             StartCoroutine("WaitDo");
-                            SettingsPerButtonTouched = true;
+                            SettingsPerButtonTouched = false;
                         }
                     }
                 }
@@ -226,15 +224,15 @@ public class FirstSceneHandler : MonoBehaviour
         if (IAgreeButtonTouched == true)
         {
             IAgreeButtonShadow.SetActive(false);
-            IAgreeButtonTouched = true;
+            IAgreeButtonTouched = false;
         }
         if (ContinuePerButtonTouched == true)
         {
-            ContinuePerButtonTouched = true;
+            ContinuePerButtonTouched = false;
         }
         if (SettingsPerButtonTouched == true)
         {
-            SettingsPerButtonTouched = true;
+            SettingsPerButtonTouched = false;
         }
     }
 

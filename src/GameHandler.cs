@@ -1082,6 +1082,7 @@ public class GameHandler : MonoBehaviour {
           CarPosRoad.gameObject.SetActive(false);
           CarPosParkingLot.gameObject.SetActive(false);
           CarPosCity.gameObject.SetActive(false);
+          CarPosBridge.gameObject.SetActive(false);
           if (GameControl.control.DP6 == "No") {
             GameControl.control.DP6 = "Yes";
           }

@@ -7,6 +7,57 @@ using UnityEngine.Audio;
 
 public partial class MainMenu : MonoBehaviour, IStoreListener {
 	
+	// Use this for initialization
+	void Start () {
+		
+		// The menu's own animator, cameras, vehicles' animators, pause menu and reverb are private
+		// and not serialized, so they are fetched here before Update reads them.
+		MainMenuAC = GetComponent<Animator>();
+		MCam = gameHandler.MenuCamera.GetComponent<Camera>();
+		RBS = MCam.GetComponent<RadialBlurScript>();
+		ItsukiCarAC = ItsukiCar.GetComponent<Animator>();
+		MisakiMotorAC = MisakiMotor.GetComponent<Animator>();
+		PM = GameObject.Find("PauseMenu").GetComponent<PauseMenu>();
+		PMAC = PM.GetComponent<Animator>();
+		Reverb = GameObject.Find("AudioReverbHolder").GetComponent<AudioReverbHolder>();
+		
+		// Each price tag carries the collider its price button is tapped on.
+		YoshikoGiftButton = YoshikoPriceGift.GetComponent<BoxCollider>();
+		YoshikoPrice1Button = YoshikoPrice1.GetComponent<BoxCollider>();
+		YoshikoPrice2Button = YoshikoPrice2.GetComponent<BoxCollider>();
+		MisakiPrice1Button = MisakiPrice1.GetComponent<BoxCollider>();
+		MisakiPrice2Button = MisakiPrice2.GetComponent<BoxCollider>();
+		ItsukiPrice1Button = ItsukiPrice1.GetComponent<BoxCollider>();
+		ItsukiPrice2Button = ItsukiPrice2.GetComponent<BoxCollider>();
+		
+		//Car Upgrade
+		// The upgrade screens work on these copies and write each new level back to GameControl.
+		CarGasLevel = GameControl.control.CarGasLevel;
+		CarPerfLevel = GameControl.control.CarPerfLevel;
+		CarEngineLevel = GameControl.control.CarEngineLevel;
+		MotorGasLevel = GameControl.control.MotorGasLevel;
+		MotorPerfLevel = GameControl.control.MotorPerfLevel;
+		MotorEngineLevel = GameControl.control.MotorEngineLevel;
+		CarMotorLevel();
+		
+		CCheckUnlock();
+		OptionsExecuter();
+		
+		//IAP
+		// The store is initialised by every menu that starts, so the purchase answers reach this
+		// instance and not one left over from an earlier load. Coins, gems and the value pack can
+		// be bought again; the two cars and the motorbike are bought once.
+		ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+		builder.AddProduct(PRODUCT_VALUE_PACK, ProductType.Consumable);
+		builder.AddProduct(PRODUCT_12_GEMS, ProductType.Consumable);
+		builder.AddProduct(PRODUCT_8_GEMS, ProductType.Consumable);
+		builder.AddProduct(PRODUCT_680_COINS, ProductType.Consumable);
+		builder.AddProduct(PRODUCT_Lav_BUY, ProductType.NonConsumable);
+		builder.AddProduct(PRODUCT_LarR8_BUY, ProductType.NonConsumable);
+		builder.AddProduct(PRODUCT_MOTOR2_BUY, ProductType.NonConsumable);
+		UnityPurchasing.Initialize(this, builder);
+	}
+	
 	// Update is called once per frame
 	void Update () {
 		
@@ -4795,6 +4846,706 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 		{
 			ScrollMenuAch.position = Vector3.Lerp(ScrollMenuAch.position, new Vector3(ScrollMenuAch.position.x,DefaultUpperBoundAch.position.y,ScrollMenuAch.position.z),Time.unscaledTime*0.01f);
 		}
+	}
+
+	/// <summary>
+	/// Releases every pressed button: its Touched flag is cleared and its shadow hidden. It runs when a
+	/// touch hits no collider, when a touch on a scrolling page ends and after a purchase. Tap to start
+	/// and the achievement claims are left alone, so each of them still acts only once.
+	/// </summary>
+	void TouchEnded()
+	{
+		if (LetsPlayButtonTouched)
+		{
+			LetsPlayShadow.SetActive(false);
+			LetsPlayButtonTouched = false;
+		}
+		if (OptionsButtonTouched)
+		{
+			OptionsShadow.SetActive(false);
+			OptionsButtonTouched = false;
+		}
+		if (OptionsXButtonTouched)
+		{
+			OptionsXShadow.SetActive(false);
+			OptionsXButtonTouched = false;
+		}
+		if (RestartOptCancelButtonTouched)
+		{
+			RestartOptCancelButtonShadow.SetActive(false);
+			RestartOptCancelButtonTouched = false;
+		}
+		if (RestartOptAcceptButtonTouched)
+		{
+			RestartOptAcceptButtonShadow.SetActive(false);
+			RestartOptAcceptButtonTouched = false;
+		}
+		if (LeaderBoardButtonTouched)
+		{
+			LeaderBoardButtonTouched = false;
+		}
+		if (OpenButtonTouched)
+		{
+			OpenButtonTouched = false;
+		}
+		if (CloseButtonTouched)
+		{
+			CloseButtonTouched = false;
+		}
+		if (CButtonTouched)
+		{
+			CButtonShadow.SetActive(false);
+			CButtonTouched = false;
+		}
+		if (CXButtonTouched)
+		{
+			CXButtonShadow.SetActive(false);
+			CXButtonTouched = false;
+		}
+		if (ResLowButtonTouched)
+		{
+			ResLowButtonTouched = false;
+		}
+		if (ResNormalButtonTouched)
+		{
+			ResNormalButtonTouched = false;
+		}
+		if (ResHighButtonTouched)
+		{
+			ResHighButtonTouched = false;
+		}
+		if (HDROnButtonTouched)
+		{
+			HDROnButtonTouched = false;
+		}
+		if (HDROffButtonTouched)
+		{
+			HDROffButtonTouched = false;
+		}
+		if (BrDarkButtonTouched)
+		{
+			BrDarkButtonTouched = false;
+		}
+		if (BrNormalButtonTouched)
+		{
+			BrNormalButtonTouched = false;
+		}
+		if (BrBrightButtonTouched)
+		{
+			BrBrightButtonTouched = false;
+		}
+		if (MBOnButtonTouched)
+		{
+			MBOnButtonTouched = false;
+		}
+		if (MBOffButtonTouched)
+		{
+			MBOffButtonTouched = false;
+		}
+		if (MoreGamesButtonTouched)
+		{
+			MoreGamesShadow.SetActive(false);
+			MoreGamesButtonTouched = false;
+		}
+		if (MoreGamesXButtonTouched)
+		{
+			MoreGamesXShadow.SetActive(false);
+			MoreGamesXButtonTouched = false;
+		}
+		if (MGArrowRightButtonTouched)
+		{
+			MGArrowRightShadow.SetActive(false);
+			MGArrowRightButtonTouched = false;
+		}
+		if (MGArrowLeftButtonTouched)
+		{
+			MGArrowLeftShadow.SetActive(false);
+			MGArrowLeftButtonTouched = false;
+		}
+		if (RalnerixGoogleButtonTouched)
+		{
+			RalnerixGoogleShadow.SetActive(false);
+			RalnerixGoogleButtonTouched = false;
+		}
+		if (StoreButtonTouched)
+		{
+			StoreShadow.SetActive(false);
+			StoreButtonTouched = false;
+		}
+		if (StoreXButtonTouched)
+		{
+			StoreXShadow.SetActive(false);
+			StoreXButtonTouched = false;
+		}
+		if (StoreAdButtonTouched)
+		{
+			StoreAdShadow.SetActive(false);
+			StoreAdButtonTouched = false;
+		}
+		if (StoreEBButtonTouched)
+		{
+			StoreEBShadow.SetActive(false);
+			StoreEBButtonTouched = false;
+		}
+		if (StoreBatteryButtonTouched)
+		{
+			StoreBatteryShadow.SetActive(false);
+			StoreBatteryButtonTouched = false;
+		}
+		if (StoreCoinsButtonTouched)
+		{
+			StoreCoinsShadow.SetActive(false);
+			StoreCoinsButtonTouched = false;
+		}
+		if (StoreVPButtonTouched)
+		{
+			StoreVPShadow.SetActive(false);
+			StoreVPButtonTouched = false;
+		}
+		if (StoreGemsButtonTouched)
+		{
+			StoreGemsShadow.SetActive(false);
+			StoreGemsButtonTouched = false;
+		}
+		if (BuyCoinsMoneyButtonTouched)
+		{
+			BuyCoinsMoneyShadow.SetActive(false);
+			BuyCoinsMoneyButtonTouched = false;
+		}
+		if (CancelCoinsMoneyButtonTouched)
+		{
+			CancelCoinsMoneyShadow.SetActive(false);
+			CancelCoinsMoneyButtonTouched = false;
+		}
+		if (BuyGemsMoneyButtonTouched)
+		{
+			BuyGemsMoneyShadow.SetActive(false);
+			BuyGemsMoneyButtonTouched = false;
+		}
+		if (CancelGemsMoneyButtonTouched)
+		{
+			CancelGemsMoneyShadow.SetActive(false);
+			CancelGemsMoneyButtonTouched = false;
+		}
+		if (NGAcceptButtonTouched)
+		{
+			NGAcceptShadow.SetActive(false);
+			NGAcceptButtonTouched = false;
+		}
+		if (NGCancelButtonTouched)
+		{
+			NGCancelShadow.SetActive(false);
+			NGCancelButtonTouched = false;
+		}
+		if (CarAcceptStoreButtonTouched)
+		{
+			CarAcceptStoreShadow.SetActive(false);
+			CarAcceptStoreButtonTouched = false;
+		}
+		if (CarCancelStoreButtonTouched)
+		{
+			CarCancelStoreShadow.SetActive(false);
+			CarCancelStoreButtonTouched = false;
+		}
+		if (MotorAcceptStoreButtonTouched)
+		{
+			MotorAcceptStoreShadow.SetActive(false);
+			MotorAcceptStoreButtonTouched = false;
+		}
+		if (MotorCancelStoreButtonTouched)
+		{
+			MotorCancelStoreShadow.SetActive(false);
+			MotorCancelStoreButtonTouched = false;
+		}
+		if (CardRunButtonTouched)
+		{
+			CardRunShadow.SetActive(false);
+			CardRunButtonTouched = false;
+		}
+		if (CardRideButtonTouched)
+		{
+			CardRideShadow.SetActive(false);
+			CardRideButtonTouched = false;
+		}
+		if (CardDriveButtonTouched)
+		{
+			CardDriveShadow.SetActive(false);
+			CardDriveButtonTouched = false;
+		}
+		if (CardArrowRightButtonTouched)
+		{
+			CardArrowRightShadow.SetActive(false);
+			CardArrowRightButtonTouched = false;
+		}
+		if (CardArrowLeftButtonTouched)
+		{
+			CardArrowLeftShadow.SetActive(false);
+			CardArrowLeftButtonTouched = false;
+		}
+		if (CardXButtonTouched)
+		{
+			CardXShadow.SetActive(false);
+			CardXButtonTouched = false;
+		}
+		if (CarUpgradeButtonTouched)
+		{
+			CarUpgradeShadow.SetActive(false);
+			CarUpgradeButtonTouched = false;
+		}
+		if (CarUpgradeXButtonTouched)
+		{
+			CarUpgradeXShadow.SetActive(false);
+			CarUpgradeXButtonTouched = false;
+		}
+		if (CarPlayButtonTouched)
+		{
+			CarPlayShadow.SetActive(false);
+			CarPlayButtonTouched = false;
+		}
+		if (CarXButtonTouched)
+		{
+			CarXShadow.SetActive(false);
+			CarXButtonTouched = false;
+		}
+		if (CarArrowRightButtonTouched)
+		{
+			CarArrowRightShadow.SetActive(false);
+			CarArrowRightButtonTouched = false;
+		}
+		if (CarArrowLeftButtonTouched)
+		{
+			CarArrowLeftShadow.SetActive(false);
+			CarArrowLeftButtonTouched = false;
+		}
+		if (CarBuyButtonTouched)
+		{
+			CarBuyButtonShadow.SetActive(false);
+			CarBuyButtonTouched = false;
+		}
+		if (NissanButButtonTouched)
+		{
+			NissanButButtonTouched = false;
+		}
+		if (CarGasButtonTouched)
+		{
+			CarGasButtonTouched = false;
+		}
+		if (CarPerfButtonTouched)
+		{
+			CarPerfButtonTouched = false;
+		}
+		if (CarEngineButtonTouched)
+		{
+			CarEngineButtonTouched = false;
+		}
+		if (UpCarGasButtonTouched)
+		{
+			UpCarGasShadow.SetActive(false);
+			UpCarGasButtonTouched = false;
+		}
+		if (UpCarPerfButtonTouched)
+		{
+			UpCarPerfShadow.SetActive(false);
+			UpCarPerfButtonTouched = false;
+		}
+		if (UpCarEngineButtonTouched)
+		{
+			UpCarEngineShadow.SetActive(false);
+			UpCarEngineButtonTouched = false;
+		}
+		if (CarUpdateGasButtonTouched)
+		{
+			CarUpdateGasShadow.SetActive(false);
+			CarUpdateGasButtonTouched = false;
+		}
+		if (CarUpdatePerfButtonTouched)
+		{
+			CarUpdatePerfShadow.SetActive(false);
+			CarUpdatePerfButtonTouched = false;
+		}
+		if (CarUpdateEngineButtonTouched)
+		{
+			CarUpdateEngineShadow.SetActive(false);
+			CarUpdateEngineButtonTouched = false;
+		}
+		if (MotorUpgradeButtonTouched)
+		{
+			MotorUpgradeShadow.SetActive(false);
+			MotorUpgradeButtonTouched = false;
+		}
+		if (MotorUpgradeXButtonTouched)
+		{
+			MotorUpgradeXShadow.SetActive(false);
+			MotorUpgradeXButtonTouched = false;
+		}
+		if (MotorPlayButtonTouched)
+		{
+			MotorPlayShadow.SetActive(false);
+			MotorPlayButtonTouched = false;
+		}
+		if (MotorXButtonTouched)
+		{
+			MotorXShadow.SetActive(false);
+			MotorXButtonTouched = false;
+		}
+		if (MotorArrowRightButtonTouched)
+		{
+			MotorArrowRightShadow.SetActive(false);
+			MotorArrowRightButtonTouched = false;
+		}
+		if (MotorArrowLeftButtonTouched)
+		{
+			MotorArrowLeftShadow.SetActive(false);
+			MotorArrowLeftButtonTouched = false;
+		}
+		if (MotorBuyButtonTouched)
+		{
+			MotorBuyButtonShadow.SetActive(false);
+			MotorBuyButtonTouched = false;
+		}
+		if (Motor1ButtonTouched)
+		{
+			Motor1ButtonTouched = false;
+		}
+		if (MotorGasButtonTouched)
+		{
+			MotorGasButtonTouched = false;
+		}
+		if (MotorPerfButtonTouched)
+		{
+			MotorPerfButtonTouched = false;
+		}
+		if (MotorEngineButtonTouched)
+		{
+			MotorEngineButtonTouched = false;
+		}
+		if (UpMotorGasButtonTouched)
+		{
+			UpMotorGasShadow.SetActive(false);
+			UpMotorGasButtonTouched = false;
+		}
+		if (UpMotorPerfButtonTouched)
+		{
+			UpMotorPerfShadow.SetActive(false);
+			UpMotorPerfButtonTouched = false;
+		}
+		if (UpMotorEngineButtonTouched)
+		{
+			UpMotorEngineShadow.SetActive(false);
+			UpMotorEngineButtonTouched = false;
+		}
+		if (MotorUpdateGasButtonTouched)
+		{
+			MotorUpdateGasShadow.SetActive(false);
+			MotorUpdateGasButtonTouched = false;
+		}
+		if (MotorUpdatePerfButtonTouched)
+		{
+			MotorUpdatePerfShadow.SetActive(false);
+			MotorUpdatePerfButtonTouched = false;
+		}
+		if (MotorUpdateEngineButtonTouched)
+		{
+			MotorUpdateEngineShadow.SetActive(false);
+			MotorUpdateEngineButtonTouched = false;
+		}
+		if (YoshikoInfoButtonTouched)
+		{
+			YoshikoInfoButtonTouched = false;
+		}
+		if (MisakiInfoButtonTouched)
+		{
+			MisakiInfoButtonTouched = false;
+		}
+		if (ItsukiInfoButtonTouched)
+		{
+			ItsukiInfoButtonTouched = false;
+		}
+		if (YoshikoInfoBackButtonTouched)
+		{
+			YoshikoInfoBackShadow.SetActive(false);
+			YoshikoInfoBackButtonTouched = false;
+		}
+		if (MisakiInfoBackButtonTouched)
+		{
+			MisakiInfoBackShadow.SetActive(false);
+			MisakiInfoBackButtonTouched = false;
+		}
+		if (ItsukiInfoBackButtonTouched)
+		{
+			ItsukiInfoBackShadow.SetActive(false);
+			ItsukiInfoBackButtonTouched = false;
+		}
+		if (CCArrowRightButtonTouched)
+		{
+			CCArrowRightShadow.SetActive(false);
+			CCArrowRightButtonTouched = false;
+		}
+		if (CCArrowLeftButtonTouched)
+		{
+			CCArrowLeftShadow.SetActive(false);
+			CCArrowLeftButtonTouched = false;
+		}
+		if (CCSelectButtonTouched)
+		{
+			CCSelectShadow.SetActive(false);
+			CCSelectButtonTouched = false;
+		}
+		if (CCXButtonTouched)
+		{
+			CCXShadow.SetActive(false);
+			CCXButtonTouched = false;
+		}
+		if (CCCArrowRightButtonTouched)
+		{
+			CCCArrowRightShadow.SetActive(false);
+			CCCArrowRightButtonTouched = false;
+		}
+		if (CCCArrowLeftButtonTouched)
+		{
+			CCCArrowLeftShadow.SetActive(false);
+			CCCArrowLeftButtonTouched = false;
+		}
+		if (CCCSelectButtonTouched)
+		{
+			CCCSelectShadow.SetActive(false);
+			CCCSelectButtonTouched = false;
+		}
+		if (CCCXButtonTouched)
+		{
+			CCCXShadow.SetActive(false);
+			CCCXButtonTouched = false;
+		}
+		if (YoshikoGiftButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			YoshikoGiftButtonTouched = false;
+		}
+		if (YoshikoPrice1ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			YoshikoPrice1ButtonTouched = false;
+		}
+		if (YoshikoPrice2ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			YoshikoPrice2ButtonTouched = false;
+		}
+		if (MisakiPrice1ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			MisakiPrice1ButtonTouched = false;
+		}
+		if (MisakiPrice2ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			MisakiPrice2ButtonTouched = false;
+		}
+		if (ItsukiPrice1ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			ItsukiPrice1ButtonTouched = false;
+		}
+		if (ItsukiPrice2ButtonTouched)
+		{
+			YoshikoGiftShadow.SetActive(false);
+			ItsukiPrice2ButtonTouched = false;
+		}
+	}
+
+	/// <summary>
+	/// Refreshes the store's coin, gem and energy-boost counters from the saved totals.
+	/// </summary>
+	void Calculate()
+	{
+		CoinCounter.text = GameControl.control.TotalCoins.ToString();
+		GemCounter.text = GameControl.control.TotalGems.ToString();
+		EBCounter.text = GameControl.control.EBCounter.ToString();
+	}
+
+	/// <summary>
+	/// Steps the mode cards by one: right goes Run, Ride, Drive and left goes back. One card is shown
+	/// at a time and the holder plays the clip of the card it moves to. At either end nothing changes.
+	/// </summary>
+	void Cards()
+	{
+		if (CardsRight)
+		{
+			// Ride is checked before Run, so the card just shown is not stepped again in this call.
+			if (Ride.activeInHierarchy)
+			{
+				Ride.SetActive(false);
+				Drive.SetActive(true);
+				CardHodler.Play ("CardHodlerDrive");
+			}
+			if (Run.activeInHierarchy)
+			{
+				Run.SetActive(false);
+				Ride.SetActive(true);
+				CardHodler.Play ("CardHodlerRide");
+			}
+			CardsRight = false;
+		}
+		if (CardsLeft)
+		{
+			// For the same reason, left checks Ride before Drive.
+			if (Ride.activeInHierarchy)
+			{
+				Ride.SetActive(false);
+				Run.SetActive(true);
+				CardHodler.Play ("CardHodlerRun");
+			}
+			if (Drive.activeInHierarchy)
+			{
+				Drive.SetActive(false);
+				Ride.SetActive(true);
+				CardHodler.Play ("CardHodlerRide");
+			}
+			CardsLeft = false;
+		}
+	}
+
+	/// <summary>
+	/// Switches the runner on the character screen. The runners are Yoshiko and Riku, who stands in
+	/// MisakiHolder: right goes from Yoshiko to Riku only and left from Riku to Yoshiko only. Itsuki
+	/// is left out, because the outfit screen has no way back for him (CCC X handles Yoshiko and
+	/// Riku only). The character shown greets as on the Run card.
+	/// </summary>
+	void CharacterSelection()
+	{
+		if (CCRight)
+		{
+			if (YoshikoHolder.activeInHierarchy)
+			{
+				YoshikoHolder.SetActive(false);
+				MisakiHolder.SetActive(true);
+				if(Riku.gameObject.activeInHierarchy)
+					Riku.Play ("Hi");
+				if(Riku1.gameObject.activeInHierarchy)
+					Riku1.Play ("Hi");
+			}
+			CCRight = false;
+		}
+		if (CCLeft)
+		{
+			if (MisakiHolder.activeInHierarchy)
+			{
+				MisakiHolder.SetActive(false);
+				YoshikoHolder.SetActive(true);
+				if(YoshikoDefault.gameObject.activeInHierarchy)
+					YoshikoDefault.Play ("WAIT03");
+				if(YoshikoSchool.gameObject.activeInHierarchy)
+					YoshikoSchool.Play ("WAIT03");
+				if(YoshikoHat.gameObject.activeInHierarchy)
+					YoshikoHat.Play ("WAIT03");
+				if(YoshikoHeadPhone.gameObject.activeInHierarchy)
+					YoshikoHeadPhone.Play ("WAIT03");
+			}
+			CCLeft = false;
+		}
+	}
+
+	/// <summary>
+	/// Switches the outfit on the outfit screen. Yoshiko's go Default, School, HeadPhone, Hat (the
+	/// order of their CharacterMade codes "1" to "4") and Riku's go Riku, Riku1; at either end nothing
+	/// changes. Afterwards the lock and the price of the outfit in view are shown as CC Select shows
+	/// them, so a locked outfit can be bought here.
+	/// </summary>
+	void CostumSelection()
+	{
+		if (YoshikoHolder.activeInHierarchy)
+		{
+			if (CCCRight)
+			{
+				// Checked from the end backwards, so each tap moves exactly one outfit.
+				if (YoshikoHeadPhone.gameObject.activeInHierarchy)
+				{
+					YoshikoHeadPhone.gameObject.SetActive(false);
+					YoshikoHat.gameObject.SetActive(true);
+					YoshikoHat.Play ("WAIT04");
+				}
+				if (YoshikoSchool.gameObject.activeInHierarchy)
+				{
+					YoshikoSchool.gameObject.SetActive(false);
+					YoshikoHeadPhone.gameObject.SetActive(true);
+					YoshikoHeadPhone.Play ("WAIT04");
+				}
+				if (YoshikoDefault.gameObject.activeInHierarchy)
+				{
+					YoshikoDefault.gameObject.SetActive(false);
+					YoshikoSchool.gameObject.SetActive(true);
+					YoshikoSchool.Play ("WAIT04");
+				}
+			}
+			if (CCCLeft)
+			{
+				if (YoshikoSchool.gameObject.activeInHierarchy)
+				{
+					YoshikoSchool.gameObject.SetActive(false);
+					YoshikoDefault.gameObject.SetActive(true);
+					YoshikoDefault.Play ("WAIT04");
+				}
+				if (YoshikoHeadPhone.gameObject.activeInHierarchy)
+				{
+					YoshikoHeadPhone.gameObject.SetActive(false);
+					YoshikoSchool.gameObject.SetActive(true);
+					YoshikoSchool.Play ("WAIT04");
+				}
+				if (YoshikoHat.gameObject.activeInHierarchy)
+				{
+					YoshikoHat.gameObject.SetActive(false);
+					YoshikoHeadPhone.gameObject.SetActive(true);
+					YoshikoHeadPhone.Play ("WAIT04");
+				}
+			}
+			
+			// School is the ad gift, HeadPhone has price 1 and Hat price 2.
+			LockIcon.SetActive(false);
+			YoshikoPrice1.SetActive(false);
+			YoshikoPrice2.SetActive(false);
+			YoshikoPriceGift.SetActive(false);
+			if (YoshikoSchool.gameObject.activeInHierarchy && YoshikoSchoolUnlocked == false)
+			{
+				LockIcon.SetActive(true);
+				YoshikoPriceGift.SetActive(true);
+			}
+			if (YoshikoHeadPhone.gameObject.activeInHierarchy && YoshikoHeadPhoneUnlocked == false)
+			{
+				LockIcon.SetActive(true);
+				YoshikoPrice1.SetActive(true);
+			}
+			if (YoshikoHat.gameObject.activeInHierarchy && YoshikoHatUnlocked == false)
+			{
+				LockIcon.SetActive(true);
+				YoshikoPrice2.SetActive(true);
+			}
+		}
+		if (MisakiHolder.activeInHierarchy)
+		{
+			if (CCCRight && Riku.gameObject.activeInHierarchy)
+			{
+				Riku.gameObject.SetActive(false);
+				Riku1.gameObject.SetActive(true);
+				Riku1.Play ("Costums");
+			}
+			if (CCCLeft && Riku1.gameObject.activeInHierarchy)
+			{
+				Riku1.gameObject.SetActive(false);
+				Riku.gameObject.SetActive(true);
+				Riku.Play ("Costums");
+			}
+			
+			// Riku1 is bought with Misaki price 1, and stays locked until Riku1Unlocked is "Yes".
+			LockIcon.SetActive(false);
+			MisakiPrice1.SetActive(false);
+			if (Riku1.gameObject.activeInHierarchy && GameControl.control.Riku1Unlocked == "No")
+			{
+				LockIcon.SetActive(true);
+				MisakiPrice1.SetActive(true);
+			}
+		}
+		CCCLeft = false;
+		CCCRight = false;
 	}
 
 }

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using MeshBakerCore;
 using UnityEngine.Advertisements;
-using wvd_vp;
 using UnityEngine.Purchasing;
 using System;
 public partial class MainMenu : MonoBehaviour, IStoreListener {
@@ -336,6 +334,72 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
         StopCoroutine("WaitDeactiveIAP");
         StartCoroutine("WaitDeactiveIAP"); 
     }
+    public void Buy_VALUE_PACK()
+    {
+        BuyProductID(PRODUCT_VALUE_PACK);
+    }
+    public void Buy_12_GEMS()
+    {
+        BuyProductID(PRODUCT_12_GEMS);
+    }
+    public void Buy_8_GEMS()
+    {
+        BuyProductID(PRODUCT_8_GEMS);
+    }
+    public void Buy_680_COINS()
+    {
+        BuyProductID(PRODUCT_680_COINS);
+    }
+    void Buy_Lambotghini()
+    {
+        BuyProductID(PRODUCT_Lav_BUY);
+    }
+    void Buy_AudiR8()
+    {
+        BuyProductID(PRODUCT_LarR8_BUY);
+    }
+    void Buy_Motor2()
+    {
+        BuyProductID(PRODUCT_MOTOR2_BUY);
+    }
+    /// <summary>
+    /// Asks the store to buy one product id. The answer comes back through ProcessPurchase when it
+    /// is paid and through OnPurchaseFailed when it is not; nothing is granted here.
+    /// </summary>
+    void BuyProductID(string productId)
+    {
+        // The store references are set in OnInitialized, so they are null until the store is up.
+        if (m_StoreController != null && m_StoreExtensionProvider != null)
+        {
+            Product product = m_StoreController.products.WithID(productId);
+            if (product != null && product.availableToPurchase)
+            {
+                Debug.Log(string.Format("Purchasing product: '{0}'", product.definition.id));
+                m_StoreController.InitiatePurchase(productId);
+            }
+            else
+            {
+                Debug.Log(string.Format("BuyProductID: FAIL. Product '{0}' is unknown or not available for purchase", productId));
+            }
+        }
+        else
+        {
+            Debug.Log("BuyProductID: FAIL. Not initialized.");
+        }
+    }
+    public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
+    {
+        // The store is ready; these references are kept for every later purchase.
+        Debug.Log("OnInitialized: PASS");
+        m_StoreController = controller;
+        m_StoreExtensionProvider = extensions;
+    }
+    public void OnInitializeFailed(InitializationFailureReason error)
+    {
+        // Purchasing is unavailable (no store, no connection, or no products configured), so the
+        // buy buttons only log until a later menu start initialises it.
+        Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
+    }
     void AdYoshikoUnlockSchool()
     {
         AdDone = false;
@@ -418,6 +482,85 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 
         }
     }
+    /// <summary>
+    /// The store's rewarded ad. A finished ad gives 50 coins and 1 gem, the reward of the pause
+    /// menu's store ad; a skipped or failed one shows the failure message.
+    /// </summary>
+    void ShowRewardedAd()
+    {
+        AdDone = false;
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            var options = new ShowOptions { resultCallback = HandleShowResult };
+            Advertisement.Show("rewardedVideo", options);
+            AdDone = true;
+        }
+        if (Advertisement.isShowing == false && AdDone == false)
+        {
+            //PopUps 
+            AdsMessages.SetActive(false);
+            AdsMessages.SetActive(true);
+            FailedMessage.SetActive(true);
+            SuccessMessage.SetActive(false);
+            SuccessClaimed.SetActive(false);
+            SuccessMessage1.SetActive(false);
+            SuccessUnlock.SetActive(false);
+            StopCoroutine("WaitDeactive");
+            StartCoroutine("WaitDeactive");
+            TouchEnded();
+        }
+    }
+    void HandleShowResult(ShowResult result)
+    {
+        switch (result)
+        {
+            //Reward
+            case ShowResult.Finished:
+                GameControl.control.TotalCoins = GameControl.control.TotalCoins + 50;
+                GameControl.control.TotalGems = GameControl.control.TotalGems + 1;
+                CoinCounter.text = GameControl.control.TotalCoins.ToString();
+                GemCounter.text = GameControl.control.TotalGems.ToString();
+                AdsMessages.SetActive(false);
+                AdsMessages.SetActive(true);
+                FailedMessage.SetActive(false);
+                SuccessUnlock.SetActive(false);
+                SuccessClaimed.SetActive(false);
+                SuccessMessage.SetActive(true);
+                SuccessMessage1.SetActive(false);
+                StopCoroutine("WaitDeactive");
+                StartCoroutine("WaitDeactive");
+                TouchEnded();
+            break;
+
+            //Did not finish
+            case ShowResult.Skipped:
+                AdsMessages.SetActive(false);
+                AdsMessages.SetActive(true);
+                FailedMessage.SetActive(true);
+                SuccessMessage.SetActive(false);
+                SuccessClaimed.SetActive(false);
+                SuccessMessage1.SetActive(false);
+                SuccessUnlock.SetActive(false);
+                StopCoroutine("WaitDeactive");
+                StartCoroutine("WaitDeactive");
+                TouchEnded();
+            break;
+
+            //Failed
+            case ShowResult.Failed:
+                AdsMessages.SetActive(false);
+                AdsMessages.SetActive(true);
+                FailedMessage.SetActive(true);
+                SuccessMessage.SetActive(false);
+                SuccessClaimed.SetActive(false);
+                SuccessMessage1.SetActive(false);
+                SuccessUnlock.SetActive(false);
+                StopCoroutine("WaitDeactive");
+                StartCoroutine("WaitDeactive");
+                TouchEnded();
+            break;
+        }
+    }
     IEnumerator WaitStoreBack()
     {
         yield return new WaitForSecondsRealtime(0.5f);
@@ -453,6 +596,20 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
     {
         yield return new WaitForSecondsRealtime(2);
         CHodler.SetActive(false);
+    }
+    /// <summary>
+    /// These hide the ad and the purchase messages a while after they were shown. Real time, because the
+    /// pause menu shows them too, while the time scale is 0.
+    /// </summary>
+    IEnumerator WaitDeactive()
+    {
+        yield return new WaitForSecondsRealtime(4);
+        AdsMessages.SetActive(false);
+    }
+    IEnumerator WaitDeactiveIAP()
+    {
+        yield return new WaitForSecondsRealtime(4);
+        IAPMessages.SetActive(false);
     }
         void CarMotorLevel()
     {

@@ -613,6 +613,36 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
 
         }
     }
+    /// <summary>
+    /// The pause menu's way back to the main menu; WaitGameHandlerMMBack switches the mode.
+    /// </summary>
+    public void BackToMainMenu()
+    {
+        StartCoroutine("WaitGameHandlerMMBack");
+    }
+    /// <summary>
+    /// The pause menu's restart and play again. The demo camera or demo runner takes over and the
+    /// mode is rebuilt afterwards. A run gets 1.2 s more than a drive or ride, as on the first
+    /// start, where the run intro waits 11 s and the others 9.8 s.
+    /// </summary>
+    public void Restart()
+    {
+        if (GameControl.control.ModeSelected == "Run")
+        {
+            RestartExTime = 1.2f;
+        }
+        else
+        {
+            RestartExTime = 0;
+        }
+        // A restart is asked from a paused or finished game, whose time scale is 0. WaitDemoCamRestart
+        // waits on scaled time and nothing else on this path sets it back, so it is restored here,
+        // and PM is kept from easing it down again.
+        PM.DoTimeScale = false;
+        Time.timeScale = 1;
+        StartCoroutine("WaitDemoCamRestart");
+        StartCoroutine("WaitGameHandlerRestart");
+    }
     IEnumerator WaitGameHandlerMMBack()
     {
         // This waits in real time, so it still completes when the pause menu has set

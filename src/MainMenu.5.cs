@@ -342,6 +342,16 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
         GameControl.control.Synchronization();
     }
 
+    /// <summary>
+    /// Gives the menu its input back after DoDelay, which is read when this starts, so it is set
+    /// before each start. Real time, so it also ends while the time scale is 0.
+    /// </summary>
+    IEnumerator WaitDo()
+    {
+        yield return new WaitForSecondsRealtime(DoDelay);
+        Do = true;
+    }
+
     IEnumerator WaitQBack()
     {
         yield return new WaitForSecondsRealtime(2.00f);
@@ -372,5 +382,13 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
         {
             Social.ShowLeaderboardUI();
         }
+    }
+
+    /// <summary>
+    /// The more-games page.
+    /// </summary>
+    void OpenURL()
+    {
+        Application.OpenURL("https://www.studio.example/more-games");
     }
 }

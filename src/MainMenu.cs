@@ -114,6 +114,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
 	//Start Menu buttons------------------------------------------------------------------
 
 	//Game Cycle--------------------------------------------------------------------------
+	bool TapToStartButtonTouched;
 	bool LetsPlayButtonTouched;
 	bool OptionsButtonTouched;
   bool OptionsXButtonTouched;
@@ -444,6 +445,13 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
 	int MotorEngineLevelPrice;
 	int MotorPerfLevelPrice;
 
+	string CarGasLevel;
+	string CarPerfLevel;
+	string CarEngineLevel;
+	string MotorGasLevel;
+	string MotorPerfLevel;
+	string MotorEngineLevel;
+
 	public BoxCollider CarAcceptStoreButton;
 	public BoxCollider CarCancelStoreButton;
 	public BoxCollider MotorAcceptStoreButton;
@@ -488,6 +496,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
 	public GameObject MBOffTick;
 
 	public Material TTexMaterial;
+	float CurrentBightness;
 
 	Camera MCam;
 	RadialBlurScript RBS;
@@ -507,6 +516,11 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
 	bool BrBrightButtonTouched;
 	bool MBOnButtonTouched;
 	bool MBOffButtonTouched;
+
+	string currentBR;
+	string currentHDR;
+	string currentMB;
+	string currentRes;
 
 	//Achievement Book.....................................................................................................
 	public BoxCollider ThePlayerButton;

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The host's part of a player: starts the game on simulated time and puts a finger on the screen.
+/// </summary>
+public static class Player
+{
+	/// <summary>A fresh engine whose saves go to dataPath; FirstScene loaded and one frame run.</summary>
+	public static void Start(string dataPath) { Start(dataPath, null); }
+
+	public static void Start(string dataPath, Action<string> seen)
+	{
+		EngineHost.Reset();
+		if (seen != null) EngineHost.Seen += seen;
+		Directory.CreateDirectory(dataPath);
+		EngineHost.DataPath = dataPath;
+		Scenes.Register();
+		SceneManager.LoadScene("FirstScene");
+		EngineHost.Frame();
+	}
+
+	/// <summary>
+	/// A finger down for one frame and up for one frame on the centre of the collider of the
+	/// active object NAME, as the touch camera of the scene sees it; then no touches.
+	/// </summary>
+	public static void Tap(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) throw new ArgumentException("no active object " + name);
+		Vector3 centre = go.transform.position;
+		BoxCollider box = go.GetComponent<BoxCollider>();
+		if (box != null) centre += Vector3.Scale(box.center, go.transform.lossyScale);
+		Vector3 p = TouchCamera().WorldToScreenPoint(centre);
+		Touch(new Vector2(p.x, p.y), Vector2.zero);
+	}
+
+	/// <summary>A 300 px swipe from the centre of the screen: up, down, left or right.</summary>
+	public static void Swipe(string dir)
+	{
+		Vector2 d = dir == "up" ? Vector2.up : dir == "down" ? Vector2.down : dir == "left" ? Vector2.left
+			: dir == "right" ? Vector2.right : throw new ArgumentException("no direction " + dir);
+		Touch(new Vector2(Screen.width / 2f, Screen.height / 2f), d * 300f);
+	}
+
+	public static void Wait(float seconds) { EngineHost.Run(seconds); }
+
+	static void Touch(Vector2 start, Vector2 move)
+	{
+		EngineHost.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began, tapCount = 1 });
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch { fingerId = 0, position = start + move, deltaPosition = move, phase = TouchPhase.Ended, tapCount = 1 });
+		EngineHost.Frame();
+		EngineHost.SetTouches();
+	}
+
+	/// <summary>The camera the scene's scripts raycast touches through (TCam), else the main camera.</summary>
+	static Camera TouchCamera()
+	{
+		GameObject tcam = GameObject.Find("TCam");
+		return tcam != null && tcam.GetComponent<Camera>() != null ? tcam.GetComponent<Camera>() : Camera.main;
+	}
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityStandardAssets.Cameras;
+using UnityStandardAssets.Vehicles.Car;
+
+/// <summary>
+/// The three scenes as the engine would load them. Each scene is a table of the objects that the
+/// scripts find by name or tag or fetch with GetComponent (name, tag, layer, parent, components);
+/// every other inspector reference then gets a blank placeholder named after its field.
+/// </summary>
+public static class Scenes
+{
+	public static void Register()
+	{
+		EngineHost.RegisterScene("FirstScene", () => Build(FirstScene));
+		EngineHost.RegisterScene("LoadingScene", () => Build(LoadingScene));
+		EngineHost.RegisterScene("RunScene", () => Build(RunScene));
+	}
+
+	static void FirstScene()
+	{
+		Row("GameControl", null, null, null, typeof(GameControl));
+		Row("FirstSceneHandler", null, null, null, typeof(FirstSceneHandler), typeof(Animation));
+		Row("TCam", "MainCamera", null, null, typeof(Camera), typeof(AudioListener), typeof(OrthoCam));
+		Get<OrthoCam>("TCam").FirstScene = true;
+	}
+
+	static void LoadingScene()
+	{
+		Row("OrthoCam", "MainCamera", null, null, typeof(Camera), typeof(AudioListener), typeof(OrthoCam));
+		Get<OrthoCam>("OrthoCam").LoadingScene = true;
+	}
+
+	static void RunScene()
+	{
+		// The touch camera: the HUD and the menus raycast through it; OrthoCam picks the menu layout.
+		Row("TCam", null, null, null, typeof(Camera), typeof(OrthoCam));
+		Row("MainMenu", null, null, null, typeof(MainMenu), typeof(Animator));
+		Row("MainMenuWide", null, null, null, typeof(MainMenu), typeof(Animator)).Inactive();
+		Row("PauseMenu", null, null, null, typeof(PauseMenu), typeof(Animator));
+		Row("GameManager", null, null, null, typeof(GameHandler));
+		Row("MenuCamera", "MainCamera", null, null, typeof(Camera), typeof(Animation), typeof(AudioListener));
+		Row("RunCamera", "MainCamera", null, null, typeof(Camera), typeof(Animation), typeof(ProjectileFollow1)).Inactive();
+		Row("DemoCam", null, null, null, typeof(Camera), typeof(Animation)).Inactive();
+		Row("CarCameraRig", null, null, null, typeof(AutoCam));
+		Row("DriveCamera", "MainCamera", null, "CarCameraRig", typeof(Camera), typeof(Animation)).Inactive();
+		foreach (string runner in new[] { "YoshikoDefault", "YoshikoHat", "YoshikoSchool", "YoshikoHeadphone", "Ruki", "Ruki1" })
+		{
+			Row(runner, "Player", null, null, typeof(Rigidbody), typeof(CapsuleCollider), typeof(BoxCollider), typeof(Animator),
+				typeof(MyCharacterController), typeof(PlayerCollisions)).Inactive();
+			Get<BoxCollider>(runner).isTrigger = true;
+			Get<MyCharacterController>(runner).Riku = runner.StartsWith("Ruki");
+		}
+		foreach (string car in new[] { "Car1", "Car2", "Car3", "Car4", "Motor", "MotorPaid" })
+		{
+			Row(car, null, null, null, typeof(Rigidbody), typeof(BoxCollider), typeof(CarController), typeof(CarUserControl)).Inactive();
+			Row(car + "Body", "Player", null, car, typeof(BoxCollider), typeof(CollisionManager));
+			Get<BoxCollider>(car + "Body").isTrigger = true;
+			Get<CollisionManager>(car + "Body").CarRB = Get<Rigidbody>(car);
+			Get<CarUserControl>(car).Motor = car.StartsWith("Motor");
+		}
+		Row("SwipeTutorial", null, null, null, typeof(Animator));
+		Row("AudioReverbHolder", null, null, null, typeof(AudioReverbFilter), typeof(AudioReverbHolder));
+		Row("DroneHolder", null, null, null, typeof(DronFollow));
+		Row("Bullet", null, null, "DroneHolder", typeof(SphereCollider), typeof(ParticleSystem));
+		Get<SphereCollider>("Bullet").isTrigger = true;
+		Get<DronFollow>("DroneHolder").CCModel = Find("YoshikoDefault").transform;
+		Row("AndroidOne", "AndroidOne", null, null, typeof(CapsuleCollider), typeof(Animator), typeof(AndroidOne));
+		Row("AndroidTwo", "AndroidTwo", null, null, typeof(CapsuleCollider), typeof(Animator), typeof(AndroidOne));
+		Find("AndroidOne").transform.position = new Vector3(100, 0, 0);
+		Find("AndroidTwo").transform.position = new Vector3(110, 0, 0);
+		foreach (string fx in new[] { "CarCollisionFx", "CarNitroFx", "HoverSound", "CarCrashFx" })
+			Row(fx, null, null, null, typeof(AudioSource));
+
+		OrthoCam tcam = Get<OrthoCam>("TCam");
+		tcam.TCam = true;
+		tcam.Menu = Find("MainMenu");
+		tcam.MenuWide = Find("MainMenuWide");
+		PauseMenu pm = Get<PauseMenu>("PauseMenu");
+		pm.MM = Get<MainMenu>("MainMenu");
+		pm.MMWide = Get<MainMenu>("MainMenuWide");
+		// The finish panel's counters: each SortingLayers shows what its name says.
+		pm.FinalMeters = Counter("FinalMeters", pm).Do(s => s.DoMeters = true);
+		pm.FinalMetersDis = Counter("FinalMetersDis", pm).Do(s => s.DoDistance = true);
+		pm.FinalMetersDis1 = Counter("FinalMetersDis1", pm).Do(s => s.DoHighScore = true);
+		pm.FinalCoins = Counter("FinalCoins", pm).Do(s => s.DoCoinCount = true);
+		pm.FinalXp = Counter("FinalXp", pm).Do(s => s.DoXp = true);
+		pm.FinalGems = Counter("FinalGems", pm).Do(s => s.DoGemCount = true);
+		// The double-up button is a sprite with its own collider.
+		pm.DoubleUpSp = Placeholder("DoubleUpSp", pm.gameObject, typeof(SpriteRenderer), typeof(BoxCollider)).GetComponent<SpriteRenderer>();
+	}
+
+	// ---- the table machinery ----
+
+	static readonly List<GameObject> table = new List<GameObject>();
+	static readonly List<GameObject> built = new List<GameObject>();
+	static readonly Dictionary<GameObject, bool> startActive = new Dictionary<GameObject, bool>();
+	static int slot;
+
+	/// <summary>Builds one scene: its table, then the placeholders, then wakes it as a loaded scene.</summary>
+	static void Build(Action scene)
+	{
+		table.Clear(); built.Clear(); startActive.Clear(); slot = 0;
+		scene();
+		for (int i = 0; i < built.Count; i++)
+			foreach (MonoBehaviour mb in built[i].GetComponents<MonoBehaviour>())
+				FillFields(mb);
+		foreach (GameObject go in built)
+			if (startActive[go]) go.SetActive(true);
+	}
+
+	/// <summary>A table row: object name, tag, layer, parent, components. Returns the object.</summary>
+	static GameObject Row(string name, string tag, string layer, string parent, params Type[] components)
+	{
+		GameObject go = New(name, parent == null ? null : Find(parent), components);
+		if (tag != null) go.tag = tag;
+		if (layer != null) go.layer = LayerMask.NameToLayer(layer);
+		if (go.GetComponent<Camera>() != null) go.transform.position = new Vector3(0, 0, -10);
+		table.Add(go);
+		return go;
+	}
+
+	/// <summary>
+	/// Objects are made inactive and woken only when the scene is complete, so that Awake finds its
+	/// inspector fields set, as when the engine loads a scene.
+	/// </summary>
+	static GameObject New(string name, GameObject parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null) go.transform.parent = parent.transform;
+		foreach (Type t in components) go.AddComponent(t);
+		built.Add(go);
+		startActive[go] = true;
+		return go;
+	}
+
+	static GameObject Find(string name) { return table.First(g => g.name == name); }
+	static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
+
+	/// <summary>Setting a table object inactive here means it starts inactive in the scene.</summary>
+	static void Inactive(this GameObject go) { startActive[go] = false; }
+
+	static T Do<T>(this T c, Action<T> set) { set(c); return c; }
+
+	static SortingLayers Counter(string name, Component owner)
+	{
+		return Placeholder(name, owner.gameObject, typeof(TextMesh), typeof(MeshRenderer), typeof(SortingLayers)).GetComponent<SortingLayers>();
+	}
+
+	/// <summary>A blank object named after a field, a child of the field's owner.</summary>
+	static GameObject Placeholder(string name, GameObject owner, params Type[] components)
+	{
+		GameObject go = New(name, owner, components);
+		go.transform.position = owner.transform.position;
+		Collider col = go.GetComponent<Collider>();
+		if (col != null)
+		{
+			// Colliders are buttons: each gets its own spot on a grid in front of the cameras
+			// (which all sit at (0, 0, -10) looking along +z), small enough that a tap at its
+			// centre hits it alone. The spots a swipe starts or ends on are left free.
+			Vector2 p;
+			do { p = new Vector2(-9f + (slot % 46) * 0.4f, 5f - (slot / 46) * 0.4f); slot++; }
+			while (Mathf.Abs(p.x) < 0.3f && Mathf.Abs(p.y) < 0.3f || Mathf.Abs(Mathf.Abs(p.x) - 3f) < 0.3f && Mathf.Abs(p.y) < 0.3f
+				|| Mathf.Abs(p.x) < 0.3f && Mathf.Abs(Mathf.Abs(p.y) - 3f) < 0.3f);
+			go.transform.position = new Vector3(p.x, p.y, -5f);
+			if (col is BoxCollider box) box.size = new Vector3(0.1f, 0.1f, 0.1f);
+			if (col is SphereCollider sphere) sphere.radius = 0.05f;
+			col.isTrigger = name.Contains("Trigger");
+		}
+		if (go.GetComponent<Camera>() != null) go.transform.position = new Vector3(0, 0, -10);
+		return go;
+	}
+
+	/// <summary>
+	/// Every public or [SerializeField] field ([HideInInspector] ones excepted) of a project script
+	/// that refers to an engine object and is still unset gets one.
+	/// </summary>
+	static void FillFields(MonoBehaviour mb)
+	{
+		for (Type t = mb.GetType(); t != null && t.Assembly == typeof(GameHandler).Assembly; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsNotSerialized) continue;
+				Type ft = f.FieldType;
+				if (ft.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(ft.GetElementType()))
+				{
+					if (f.GetValue(mb) == null) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
+				}
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					if (f.GetValue(mb) == null) f.SetValue(mb, Activator.CreateInstance(ft));
+				}
+				else if (typeof(UnityEngine.Object).IsAssignableFrom(ft) && (f.GetValue(mb) as UnityEngine.Object) == null)
+					f.SetValue(mb, Blank(f.Name, ft, mb));
+			}
+	}
+
+	static UnityEngine.Object Blank(string name, Type type, MonoBehaviour owner)
+	{
+		GameObject named = table.FirstOrDefault(g => g.name == name);
+		if (type == typeof(GameObject)) return named ?? Placeholder(name, owner.gameObject);
+		if (type == typeof(Transform)) return (named ?? Placeholder(name, owner.gameObject)).transform;
+		if (typeof(Component).IsAssignableFrom(type))
+		{
+			// A table object of the field's name; for the project's own scripts, the one on this
+			// object or the scene's instance; for the cameras that scripts raycast through, TCam.
+			if (named != null && named.GetComponent(type) != null) return named.GetComponent(type);
+			if (type.Assembly == typeof(GameHandler).Assembly)
+			{
+				Component found = owner.GetComponent(type) ?? built.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
+				if (found != null) return found;
+			}
+			if (type == typeof(Camera) && (name == "Cam" || name == "TCam") && table.Any(g => g.name == "TCam"))
+				return Get<Camera>("TCam");
+			Type concrete = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
+			if (concrete.IsAbstract) return null;
+			List<Type> add = new List<Type> { concrete };
+			if (concrete == typeof(TextMesh)) add.Add(typeof(MeshRenderer));
+			return Placeholder(name, owner.gameObject, add.ToArray()).GetComponent(type);
+		}
+		// Assets: a new blank instance named after the field.
+		UnityEngine.Object asset;
+		if (typeof(ScriptableObject).IsAssignableFrom(type)) asset = ScriptableObject.CreateInstance(type);
+		else
+		{
+			ConstructorInfo ctor = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.OrderBy(c => c.GetParameters().Length).First();
+			asset = (UnityEngine.Object)ctor.Invoke(ctor.GetParameters().Select(p => p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray());
+		}
+		asset.name = name;
+		return asset;
+	}
+}
