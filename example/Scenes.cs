@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -38,12 +37,32 @@ public static class Scenes
 	static void RunScene()
 	{
 		// The touch camera: the HUD and the menus raycast through it; OrthoCam picks the menu layout.
-		Row("TCam", null, null, null, typeof(Camera), typeof(OrthoCam));
+		Row("TCam", null, null, null, typeof(Camera), typeof(Animation), typeof(OrthoCam));
+		// The HUD that every runner or vehicle uses: its buttons, energy bar and balance bar.
+		Hud("LeftBL", "TCam", typeof(BoxCollider));
+		Hud("RightBL", "TCam", typeof(BoxCollider));
+		Hud("LeftButton", "TCam", typeof(BoxCollider));
+		Hud("RightButton", "TCam", typeof(BoxCollider));
+		Hud("DriftButton", "TCam", typeof(BoxCollider));
+		Hud("EnergyBarFill", "TCam");
+		// The balance bar, below the buttons: a handle that drifts between two bounds.
+		Hud("BalanceBar", "TCam", typeof(Animator)).transform.position = new Vector3(0, -6, -3);
+		Hud("BalanceCenter", "BalanceBar");
+		Hud("BalanceHandle", "BalanceBar", typeof(Rigidbody), typeof(BoxCollider), typeof(BalanceBar));
+		Hud("LeftBound", "BalanceBar", typeof(BoxCollider)).transform.localPosition = new Vector3(-1, 0, 0);
+		Hud("RightBound", "BalanceBar", typeof(BoxCollider)).transform.localPosition = new Vector3(1, 0, 0);
+		Get<Rigidbody>("BalanceHandle").useGravity = false;
+		foreach (string part in new[] { "BalanceHandle", "LeftBound", "RightBound" })
+		{
+			Get<BoxCollider>(part).size = new Vector3(0.1f, 0.1f, 0.1f);
+			Get<BoxCollider>(part).isTrigger = true;
+		}
 		Row("MainMenu", null, null, null, typeof(MainMenu), typeof(Animator));
 		Row("MainMenuWide", null, null, null, typeof(MainMenu), typeof(Animator)).Inactive();
 		Row("PauseMenu", null, null, null, typeof(PauseMenu), typeof(Animator));
 		Row("GameManager", null, null, null, typeof(GameHandler));
-		Row("MenuCamera", "MainCamera", null, null, typeof(Camera), typeof(Animation), typeof(AudioListener));
+		Get<GameHandler>("GameManager").RunBalanceBar = Get<Animator>("BalanceBar");
+		Row("MenuCamera", "MainCamera", null, null, typeof(Camera), typeof(Animation), typeof(AudioListener), typeof(RadialBlurScript));
 		Row("RunCamera", "MainCamera", null, null, typeof(Camera), typeof(Animation), typeof(ProjectileFollow1)).Inactive();
 		Row("DemoCam", null, null, null, typeof(Camera), typeof(Animation)).Inactive();
 		Row("CarCameraRig", null, null, null, typeof(AutoCam));
@@ -54,6 +73,7 @@ public static class Scenes
 				typeof(MyCharacterController), typeof(PlayerCollisions)).Inactive();
 			Get<BoxCollider>(runner).isTrigger = true;
 			Get<MyCharacterController>(runner).Riku = runner.StartsWith("Ruki");
+			Get<MyCharacterController>(runner).GroundLayer = LayerMask.GetMask("Ground");
 		}
 		foreach (string car in new[] { "Car1", "Car2", "Car3", "Car4", "Motor", "MotorPaid" })
 		{
@@ -62,7 +82,13 @@ public static class Scenes
 			Get<BoxCollider>(car + "Body").isTrigger = true;
 			Get<CollisionManager>(car + "Body").CarRB = Get<Rigidbody>(car);
 			Get<CarUserControl>(car).Motor = car.StartsWith("Motor");
+			Get<CarUserControl>(car).MCamShake = Get<Animation>("DriveCamera");
+			Get<CarController>(car).GroundLayer = LayerMask.GetMask("Ground");
 		}
+		// The ground the runs start on (the runners' ground ray and ground triggers look for its layer).
+		Row("Ground", null, "Ground", null, typeof(BoxCollider));
+		Find("Ground").transform.position = new Vector3(0, -0.5f, 0);
+		Get<BoxCollider>("Ground").size = new Vector3(100000, 1, 4);
 		Row("SwipeTutorial", null, null, null, typeof(Animator));
 		Row("AudioReverbHolder", null, null, null, typeof(AudioReverbFilter), typeof(AudioReverbHolder));
 		Row("DroneHolder", null, null, null, typeof(DronFollow));
@@ -75,6 +101,28 @@ public static class Scenes
 		Find("AndroidTwo").transform.position = new Vector3(110, 0, 0);
 		foreach (string fx in new[] { "CarCollisionFx", "CarNitroFx", "HoverSound", "CarCrashFx" })
 			Row(fx, null, null, null, typeof(AudioSource));
+
+		Get<GameHandler>("GameManager").TCamAnim = Get<Animation>("TCam");
+		foreach (string menu in new[] { "MainMenu", "MainMenuWide" })
+		{
+			Set(menu, "TCamAnim", Get<Animation>("TCam"));
+			Set(menu, "MCamHolder", Get<Animation>("MenuCamera"));
+			Part(menu, "ItsukiCar", typeof(Animator));
+			Part(menu, "MisakiMotor", typeof(Animator));
+			// Each price tag carries the collider its price button is tapped on.
+			foreach (string price in new[] { "YoshikoPriceGift", "YoshikoPrice1", "YoshikoPrice2", "MisakiPrice1", "MisakiPrice2", "ItsukiPrice1", "ItsukiPrice2" })
+				Part(menu, price, typeof(BoxCollider));
+			// The screens that show one of several: the first is shown when the scene loads.
+			OneOf(menu, null, "Run", "Ride", "Drive");
+			OneOf(menu, null, "YoshikoHolder", "MisakiHolder", "ItsukiHolder");
+			OneOf(menu, "YoshikoHolder", "YoshikoDefault", "YoshikoSchool", "YoshikoHeadPhone", "YoshikoHat");
+			OneOf(menu, "MisakiHolder", "Riku", "Riku1");
+			OneOf(menu, "ItsukiHolder", "ItsukiBlue", "ItsukiRed", "ItsukiWhite");
+			OneOf(menu, null, "MisakiPants", "MisakiSkirt");
+			OneOf(menu, null, "Mitsubishi", "Nissan", "AudiR8", "Lamborghini");
+			OneOf(menu, null, "Motor1", "Motor2");
+			OneOf(menu, null, "RalnerixSC1", "RalnerixSC2", "RalnerixSC3", "RalnerixSC4", "RalnerixSC5", "RalnerixSC6");
+		}
 
 		OrthoCam tcam = Get<OrthoCam>("TCam");
 		tcam.TCam = true;
@@ -145,11 +193,49 @@ public static class Scenes
 	/// <summary>Setting a table object inactive here means it starts inactive in the scene.</summary>
 	static void Inactive(this GameObject go) { startActive[go] = false; }
 
+	/// <summary>Sets the field of that name on the scripts of a table object.</summary>
+	static void Set(string obj, string field, object value)
+	{
+		foreach (MonoBehaviour mb in Find(obj).GetComponents<MonoBehaviour>())
+		{
+			FieldInfo f = mb.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f != null) f.SetValue(mb, value is GameObject go && f.FieldType != typeof(GameObject) ? go.GetComponent(f.FieldType) : value);
+		}
+	}
+
+	/// <summary>A placeholder for that field of a table object's scripts, with the components it needs.</summary>
+	static void Part(string obj, string field, params Type[] components)
+	{
+		Set(obj, field, Placeholder(field, Find(obj), components));
+	}
+
+	/// <summary>Placeholders for those fields of a menu, under the holder field's object; only the first starts active.</summary>
+	static void OneOf(string menu, string holder, params string[] fields)
+	{
+		MainMenu mm = Get<MainMenu>(menu);
+		GameObject parent = holder == null ? mm.gameObject : (GameObject)typeof(MainMenu).GetField(holder).GetValue(mm);
+		foreach (string field in fields)
+		{
+			Type t = typeof(MainMenu).GetField(field).FieldType;
+			GameObject go = Placeholder(field, parent, t == typeof(GameObject) ? new Type[0] : new[] { t });
+			Set(menu, field, go);
+			if (field != fields[0]) go.Inactive();
+		}
+	}
+
 	static T Do<T>(this T c, Action<T> set) { set(c); return c; }
 
 	static SortingLayers Counter(string name, Component owner)
 	{
 		return Placeholder(name, owner.gameObject, typeof(TextMesh), typeof(MeshRenderer), typeof(SortingLayers)).GetComponent<SortingLayers>();
+	}
+
+	/// <summary>A table object under the HUD (a child of parent); a collider is a button on the grid.</summary>
+	static GameObject Hud(string name, string parent, params Type[] components)
+	{
+		GameObject go = Placeholder(name, Find(parent), components);
+		table.Add(go);
+		return go;
 	}
 
 	/// <summary>A blank object named after a field, a child of the field's owner.</summary>
@@ -158,7 +244,7 @@ public static class Scenes
 		GameObject go = New(name, owner, components);
 		go.transform.position = owner.transform.position;
 		Collider col = go.GetComponent<Collider>();
-		if (col != null)
+		if (col != null && !go.GetComponent<Rigidbody>())
 		{
 			// Colliders are buttons: each gets its own spot on a grid in front of the cameras
 			// (which all sit at (0, 0, -10) looking along +z), small enough that a tap at its
@@ -185,7 +271,7 @@ public static class Scenes
 		for (Type t = mb.GetType(); t != null && t.Assembly == typeof(GameHandler).Assembly; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsNotSerialized) continue;
+				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 				Type ft = f.FieldType;
 				if (ft.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(ft.GetElementType()))
 				{

@@ -1,8 +1,9 @@
 // Stand-in for the Android runtime-permission helper (AndroidPermissionsManager /
 // AndroidPermissionCallback) - not a device. A request is granted at once, and the permission
-// reports granted from then on.
+// reports granted from then on; as a device does, it keeps the grant (in a file beside the saves).
 using System;
-using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
 
 public class AndroidPermissionCallback
 {
@@ -18,18 +19,18 @@ public class AndroidPermissionCallback
 
 public static class AndroidPermissionsManager
 {
-	static readonly HashSet<string> granted = new HashSet<string>();
+	static string GrantFile { get { return Path.Combine(Application.persistentDataPath, "permissions.txt"); } }
 
 	public static bool IsPermissionGranted(string permissionName)
 	{
-		return granted.Contains(permissionName);
+		return File.Exists(GrantFile) && Array.IndexOf(File.ReadAllLines(GrantFile), permissionName) >= 0;
 	}
 
 	public static void RequestPermission(string[] permissionNames, AndroidPermissionCallback callback)
 	{
 		foreach (string permissionName in permissionNames)
 		{
-			granted.Add(permissionName);
+			File.AppendAllLines(GrantFile, new[] { permissionName });
 			if (callback.onGranted != null)
 				callback.onGranted(permissionName);
 		}

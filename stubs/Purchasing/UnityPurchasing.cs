@@ -157,10 +157,11 @@ namespace UnityEngine.Purchasing
 					Debug.Log("Unable to purchase unknown product with id: " + productId);
 					return;
 				}
+				// The store answers on the next frame, after the caller has returned.
 				if (StandardPurchasingModule.PayForTests)
-					listener.ProcessPurchase(new PurchaseEventArgs(product));
+					EngineHost.later.Add(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
 				else
-					listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+					EngineHost.later.Add(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
 			}
 		}
 	}

@@ -25,6 +25,8 @@ namespace UnityEngine
         static string pendingScene;
         static AsyncOperation pendingOp;
         internal static Scene activeScene;
+        // Answers of outside services, given on the next frame as those services answer later.
+        internal static readonly List<Action> later = new List<Action>();
         static int building;
         static List<MonoBehaviour> deferred = new List<MonoBehaviour>();
 
@@ -38,11 +40,12 @@ namespace UnityEngine
             }
             foreach (ScriptableObject so in scriptables) so.destroyed = true;
             gameObjects.Clear(); behaviours.Clear(); scriptables.Clear(); destroyQueue.Clear();
-            coroutines.Clear(); invokes.Clear(); deferred.Clear();
+            coroutines.Clear(); invokes.Clear(); deferred.Clear(); later.Clear();
             scenes.Clear(); sceneOrder.Clear();
             pendingScene = null; pendingOp = null; activeScene = default(Scene); building = 0;
             FixedDeltaTime = 0.02f;
             Time.Reset(); Random.Reset(); Input.Reset(); Physics.Reset(); Camera.all.Clear(); Screen.Reset(); Application.Reset();
+            AudioListener.ResetState(); Social.ResetState();
         }
 
         // SceneManager.LoadScene(name) runs build; the build index is the order of registration.
@@ -69,6 +72,7 @@ namespace UnityEngine
             if (pendingScene != null) LoadPendingScene();
             Time.BeginFrame(dt);
             Input.BeginFrame();
+            foreach (Action a in later.ToArray()) { later.Remove(a); a(); }
             CallStarts();
             Time.inFixed = true;
             while (Time.fixedTimeD + FixedDeltaTime <= Time.timeD + 1e-6)
@@ -84,6 +88,7 @@ namespace UnityEngine
             RunInvokes();
             ResumeCoroutines(Wait.Frame);
             ForEachBehaviour("LateUpdate");
+            Renderer.UpdateVisibility();
             ResumeCoroutines(Wait.EndOfFrame);
             Camera.EndFrame(Time.deltaTime);
             foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())

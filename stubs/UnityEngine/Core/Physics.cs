@@ -11,7 +11,6 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
         public Vector3 origin { get { return o; } set { o = value; } }
         public Vector3 direction { get { return d; } set { d = value.normalized; } }
-        public Vector3 GetPoint(float distance) { return o + d * distance; }
     }
 
     public struct RaycastHit
@@ -19,7 +18,6 @@ namespace UnityEngine
         internal Collider col;
         public Collider collider { get { return col; } }
         public Transform transform { get { return col == null ? null : col.transform; } }
-        public Rigidbody rigidbody { get { return col == null ? null : col.attachedRigidbody; } }
         public Vector3 point { get; set; }
         public float distance { get; set; }
     }
@@ -34,10 +32,6 @@ namespace UnityEngine
         public bool Intersects(Bounds b)
         {
             return min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
-        }
-        public bool Contains(Vector3 p)
-        {
-            return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
         }
     }
 
@@ -58,7 +52,6 @@ namespace UnityEngine
             names.Add(layerName);
             return names.Count - 1;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;
@@ -75,7 +68,6 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
         internal static readonly List<Collider> colliders = new List<Collider>();
@@ -89,13 +81,11 @@ namespace UnityEngine
         {
             if (ignore) ignoredPairs.Add(Pair(collider1, collider2)); else ignoredPairs.Remove(Pair(collider1, collider2));
         }
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2) { return ignoredPairs.Contains(Pair(collider1, collider2)); }
         public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
         {
             ignoredLayers[layer1, layer2] = ignoredLayers[layer2, layer1] = ignore;
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayers[layer1, layer2]; }
 
         static (Collider, Collider) Pair(Collider a, Collider b) { return a.id < b.id ? (a, b) : (b, a); }
 

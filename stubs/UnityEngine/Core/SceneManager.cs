@@ -2,8 +2,6 @@
 // with EngineHost.RegisterScene.
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         public string name { get; private set; }

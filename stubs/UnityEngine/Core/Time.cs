@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float deltaTime { get { return inFixed ? EngineHost.FixedDeltaTime : deltaTimeF; } }
         public static float time { get { return (float)(inFixed ? fixedTimeD : timeD); } }
         public static float fixedDeltaTime { get { return EngineHost.FixedDeltaTime; } set { EngineHost.FixedDeltaTime = value; } }
-        public static float fixedTime { get { return (float)fixedTimeD; } }
         public static float unscaledDeltaTime { get { return unscaledDeltaTimeF; } }
         public static float unscaledTime { get { return (float)unscaledTimeD; } }
         public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }

@@ -179,7 +179,8 @@ namespace UnityStandardAssets.Vehicles.Car
 
         private void FixedUpdate()
         {
-            // Like the runner's speed once Done, the throttle fades out and the car rolls to a stop.
+            // Like the runner's speed once Done, the throttle fades out; the Rigidbody's drag then
+            // slows the car.
             if (Done)
             {
                 Acceleration = Mathf.Lerp(Acceleration, 0f, Time.deltaTime * 3);
