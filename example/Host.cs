@@ -11,9 +11,14 @@ public static class Player
 	/// <summary>A fresh engine whose saves go to dataPath; FirstScene loaded and one frame run.</summary>
 	public static void Start(string dataPath) { Start(dataPath, null); }
 
+	static Action<string> watcher;
+
 	public static void Start(string dataPath, Action<string> seen)
 	{
 		EngineHost.Reset();
+		// The engine keeps its Seen handlers: the last start's watcher goes, so a restart sees each line once.
+		EngineHost.Seen -= watcher;
+		watcher = seen;
 		if (seen != null) EngineHost.Seen += seen;
 		Directory.CreateDirectory(dataPath);
 		EngineHost.DataPath = dataPath;

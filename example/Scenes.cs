@@ -67,11 +67,19 @@ public static class Scenes
 		Row("DemoCam", null, null, null, typeof(Camera), typeof(Animation)).Inactive();
 		Row("CarCameraRig", null, null, null, typeof(AutoCam));
 		Row("DriveCamera", "MainCamera", null, "CarCameraRig", typeof(Camera), typeof(Animation)).Inactive();
+		// The quality settings applied at start: the menu camera draws into a screen-sized texture, the
+		// car camera keeps a rain trail and a flare layer, and a lens flare in the world.
+		Find("MenuCamera").AddComponent<CamTargetTexture>().MainCam = true;
+		Get<Camera>("MenuCamera").targetTexture = new RenderTexture(Screen.width, Screen.height, 24);
+		Find("DriveCamera").AddComponent<FlareLayer>();
+		Find("DriveCamera").AddComponent<CamTargetTexture>().CarCam = true;
+		Row("OBVFlare", null, null, null, typeof(LensFlare), typeof(OBVFlare));
 		foreach (string runner in new[] { "YoshikoDefault", "YoshikoHat", "YoshikoSchool", "YoshikoHeadphone", "Ruki", "Ruki1" })
 		{
 			Row(runner, "Player", null, null, typeof(Rigidbody), typeof(CapsuleCollider), typeof(BoxCollider), typeof(Animator),
 				typeof(MyCharacterController), typeof(PlayerCollisions)).Inactive();
 			Get<BoxCollider>(runner).isTrigger = true;
+			Get<CapsuleCollider>(runner).center = new Vector3(0, 1, 0);
 			Get<MyCharacterController>(runner).Riku = runner.StartsWith("Ruki");
 			Get<MyCharacterController>(runner).GroundLayer = LayerMask.GetMask("Ground");
 		}
@@ -84,11 +92,14 @@ public static class Scenes
 			Get<CarUserControl>(car).Motor = car.StartsWith("Motor");
 			Get<CarUserControl>(car).MCamShake = Get<Animation>("DriveCamera");
 			Get<CarController>(car).GroundLayer = LayerMask.GetMask("Ground");
+			Get<BoxCollider>(car).center = new Vector3(0, 0.5f, 0);
+			Get<Rigidbody>(car).mass = 1000;
+			Get<Rigidbody>(car).drag = 0.1f;
 		}
 		// The ground the runs start on (the runners' ground ray and ground triggers look for its layer).
 		Row("Ground", null, "Ground", null, typeof(BoxCollider));
 		Find("Ground").transform.position = new Vector3(0, -0.5f, 0);
-		Get<BoxCollider>("Ground").size = new Vector3(100000, 1, 4);
+		Get<BoxCollider>("Ground").size = new Vector3(100000, 1, 100000);
 		Row("SwipeTutorial", null, null, null, typeof(Animator));
 		Row("AudioReverbHolder", null, null, null, typeof(AudioReverbFilter), typeof(AudioReverbHolder));
 		Row("DroneHolder", null, null, null, typeof(DronFollow));
@@ -112,6 +123,12 @@ public static class Scenes
 			// Each price tag carries the collider its price button is tapped on.
 			foreach (string price in new[] { "YoshikoPriceGift", "YoshikoPrice1", "YoshikoPrice2", "MisakiPrice1", "MisakiPrice2", "ItsukiPrice1", "ItsukiPrice2" })
 				Part(menu, price, typeof(BoxCollider));
+			// An achievement's claim button starts switched off; AchievmentsCheck switches it on once unlocked.
+			foreach (string ach in new[] { "ThePlayer", "ICanDoIt", "FastFail", "Watcher", "RobotCrasher", "GoodMechanic", "TheRider", "TeamWork", "PowerUp", "Teamwork2" })
+			{
+				Part(menu, ach + "Button", typeof(BoxCollider));
+				((BoxCollider)typeof(MainMenu).GetField(ach + "Button").GetValue(Get<MainMenu>(menu))).enabled = false;
+			}
 			// The screens that show one of several: the first is shown when the scene loads.
 			OneOf(menu, null, "Run", "Ride", "Drive");
 			OneOf(menu, null, "YoshikoHolder", "MisakiHolder", "ItsukiHolder");

@@ -4122,7 +4122,12 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 									
 									Do = false;
 								}
-								if(Riku1.gameObject.activeInHierarchy)
+								if(Riku1.gameObject.activeInHierarchy && GameControl.control.Riku1Unlocked=="No")
+								{
+									LockIcon.SetActive(false);
+									LockIcon.SetActive(true);
+								}
+								if(Riku1.gameObject.activeInHierarchy && GameControl.control.Riku1Unlocked=="Yes")
 								{
 									SimpleTap.Play();
 									Riku1.Play ("Selected");

@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics (Physics, Ray, RaycastHit, LayerMask, Bounds) - not the real engine.
-// Colliders are world-aligned boxes; there is no collision response, only triggers and raycasts.
+// Colliders are world-aligned boxes; solid ones push a moving body out, with no bounce or friction.
 using System;
 using System.Collections.Generic;
 
@@ -142,12 +142,17 @@ namespace UnityEngine
             return colliders.FindAll(c => !(c.go is null) && c.enabled && c.go.activeInHierarchy);
         }
 
-        // One fixed step: bodies move, then trigger enter / exit from box overlaps.
+        // One fixed step: bodies move and are pushed out of solid colliders, then trigger enter / exit from box overlaps.
         internal static void Step(float dt)
         {
             bodies.RemoveAll(b => b.destroyed);
+            List<Collider> solid = Live().FindAll(c => !c.isTrigger);
             foreach (Rigidbody rb in bodies.ToArray())
-                if (!(rb.go is null) && rb.go.activeInHierarchy) rb.Step(dt);
+                if (!(rb.go is null) && rb.go.activeInHierarchy)
+                {
+                    rb.Step(dt);
+                    if (!rb.isKinematic) Resolve(rb, solid);
+                }
 
             List<Collider> live = Live();
             int n = live.Count;
@@ -181,6 +186,32 @@ namespace UnityEngine
             touching = now;
             foreach (var p in entered) { Send(p.Item1, p.Item2, "OnTriggerEnter"); Send(p.Item2, p.Item1, "OnTriggerEnter"); }
             foreach (var p in exited) { Send(p.Item1, p.Item2, "OnTriggerExit"); Send(p.Item2, p.Item1, "OnTriggerExit"); }
+        }
+
+        // Solid contact: each solid collider of the body (on its object or a child) that overlaps a solid
+        // collider of something else, not ignored, moves the body out along the axis of least
+        // penetration, and the body loses its velocity into that collider.
+        static void Resolve(Rigidbody rb, List<Collider> solid)
+        {
+            foreach (Collider a in solid)
+            {
+                if (!ReferenceEquals(a.attachedRigidbody, rb)) continue;
+                foreach (Collider b in solid)
+                {
+                    if (ReferenceEquals(b.attachedRigidbody, rb) || !Allowed(a, b)) continue;
+                    Bounds p = a.bounds, q = b.bounds;
+                    if (!p.Intersects(q)) continue;
+                    // On each axis, the shorter way out of q: forward past its max or back past its min.
+                    Vector3 up = q.max - p.min, down = q.min - p.max;
+                    Vector3 o = new Vector3(up.x < -down.x ? up.x : down.x, up.y < -down.y ? up.y : down.y, up.z < -down.z ? up.z : down.z);
+                    Vector3 v = rb.velocity;
+                    if (Mathf.Abs(o.x) <= Mathf.Abs(o.y) && Mathf.Abs(o.x) <= Mathf.Abs(o.z)) { o.y = o.z = 0f; if (v.x * o.x < 0f) v.x = 0f; }
+                    else if (Mathf.Abs(o.y) <= Mathf.Abs(o.z)) { o.x = o.z = 0f; if (v.y * o.y < 0f) v.y = 0f; }
+                    else { o.x = o.y = 0f; if (v.z * o.z < 0f) v.z = 0f; }
+                    rb.position += o;
+                    rb.velocity = v;
+                }
+            }
         }
 
         // One a trigger, one with a rigidbody (on itself or a parent), not the same body, not ignored.
