@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -16,6 +20,7 @@ public static class Player
 	public static void Start(string dataPath, Action<string> seen)
 	{
 		EngineHost.Reset();
+		ResetStatics();
 		// The engine keeps its Seen handlers: the last start's watcher goes, so a restart sees each line once.
 		EngineHost.Seen -= watcher;
 		watcher = seen;
@@ -25,6 +30,26 @@ public static class Player
 		Scenes.Register();
 		SceneManager.LoadScene("FirstScene");
 		EngineHost.Frame();
+	}
+
+	static Dictionary<FieldInfo, object> statics;
+
+	/// <summary>A start of the program: the game's static fields get back the values a new process gives them.</summary>
+	static void ResetStatics()
+	{
+		if (statics == null)
+		{
+			statics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameControl).Assembly.GetTypes())
+			{
+				if (t.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsInitOnly && !f.IsLiteral) statics[f] = f.GetValue(null);
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> s in statics)
+			s.Key.SetValue(null, s.Value is IList list ? Activator.CreateInstance(list.GetType()) : s.Value);
 	}
 
 	/// <summary>

@@ -82,6 +82,14 @@ public static class Scenes
 			Get<CapsuleCollider>(runner).center = new Vector3(0, 1, 0);
 			Get<MyCharacterController>(runner).Riku = runner.StartsWith("Ruki");
 			Get<MyCharacterController>(runner).GroundLayer = LayerMask.GetMask("Ground");
+			// The runner's parts: the sword that robots and bombs know by name, in front at hand height,
+			// and the score box (TagScore), a tall thin trigger that counts each obstacle left behind.
+			Row("Sword", null, null, runner, typeof(BoxCollider)).transform.localPosition = new Vector3(0, 1, 0.6f);
+			PlayerCollisions score = Row("ScoreBox", null, null, runner, typeof(BoxCollider), typeof(PlayerCollisions)).GetComponent<PlayerCollisions>();
+			foreach (BoxCollider part in Find(runner).GetComponentsInChildren<BoxCollider>(true)) part.isTrigger = true;
+			score.GetComponent<BoxCollider>().size = new Vector3(0.2f, 10, 1);
+			score.ScoreOBJ = true;
+			Get<MyCharacterController>(runner).TagScore = score;
 		}
 		foreach (string car in new[] { "Car1", "Car2", "Car3", "Car4", "Motor", "MotorPaid" })
 		{
@@ -103,7 +111,7 @@ public static class Scenes
 		Row("SwipeTutorial", null, null, null, typeof(Animator));
 		Row("AudioReverbHolder", null, null, null, typeof(AudioReverbFilter), typeof(AudioReverbHolder));
 		Row("DroneHolder", null, null, null, typeof(DronFollow));
-		Row("Bullet", null, null, "DroneHolder", typeof(SphereCollider), typeof(ParticleSystem));
+		Row("Bullet", null, null, null, typeof(SphereCollider), typeof(ParticleSystem));
 		Get<SphereCollider>("Bullet").isTrigger = true;
 		Get<DronFollow>("DroneHolder").CCModel = Find("YoshikoDefault").transform;
 		Row("AndroidOne", "AndroidOne", null, null, typeof(CapsuleCollider), typeof(Animator), typeof(AndroidOne));

@@ -157,11 +157,17 @@ namespace UnityEngine.Purchasing
 					Debug.Log("Unable to purchase unknown product with id: " + productId);
 					return;
 				}
-				// The store answers on the next frame, after the caller has returned.
+				// The store answers after its own purchase dialog: on a later frame, once the finger
+				// that tapped buy has left the game's screen.
 				if (StandardPurchasingModule.PayForTests)
-					EngineHost.later.Add(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
+					Answer(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
 				else
-					EngineHost.later.Add(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
+					Answer(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
+			}
+
+			static void Answer(System.Action answer)
+			{
+				EngineHost.later.Add(() => { if (Input.touchCount > 0) Answer(answer); else answer(); });
 			}
 		}
 	}

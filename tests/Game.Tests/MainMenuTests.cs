@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -52,6 +54,9 @@ public class MainMenuTests : GameTest
 		Assert.True(SawLine("clip CardHodler: CardHodlerRun"));
 		Tap("CardXButton");
 		Assert.True(SawLine("anim MainMenu: MainMenuLetsPlayBack"));
+		// Tap to start acts once.
+		Tap("TapToStartButton");
+		Assert.Equal(1, Count("anim MainMenu: MainMenuTapStart"));
 	}
 
 	[Fact]
@@ -90,8 +95,7 @@ public class MainMenuTests : GameTest
 		Tap("OpenButton");
 		Assert.True(SawLine("anim MainMenu: MainMenuAchOpen"));
 		Tap("OptionsButton");
-		Assert.DoesNotContain("anim MainMenu: MainMenuOptions", Seen.GetRange(Seen.Count - 1, 1));
-		Assert.False(mm.Do);
+		Assert.False(Count("anim MainMenu: MainMenuOptions") > 1 || mm.Do);
 		Tap("CloseButton");
 		Assert.True(SawLine("anim MainMenu: MainMenuAchClose") && mm.Do);
 
@@ -99,39 +103,52 @@ public class MainMenuTests : GameTest
 		Assert.Equal(new[] { "leaderboard" }, Social.ShownUI);
 	}
 
+	static readonly string[] LowSettings = { "ResLowButton", "HDROffButton", "BrDarkButton", "MBOffButton" };
+
+	static string[] Settings(GameControl gc) { return new[] { gc.ResSelected, gc.HDRSelected, gc.BrightnessSelected, gc.MotionBlurSelected }; }
+
 	[Fact]
-	public void ChangedSettingsAskToRestartCancelRestoresAndAcceptSaves()
+	public void ChangedSettingsAskToRestartCancelRestoresAndAcceptSavesForTheNextStart()
 	{
 		ToMenu();
 		MainMenu mm = MM;
 		GameControl gc = GameControl.control;
-		Tap("OptionsButton");
-		foreach (string b in new[] { "ResLowButton", "HDROffButton", "BrDarkButton", "MBOffButton" })
-			Tap(b, 0.1f);
-		Assert.Equal(new[] { "Low", "Off", "Dark", "Off" }, new[] { gc.ResSelected, gc.HDRSelected, gc.BrightnessSelected, gc.MotionBlurSelected });
-		Assert.True(mm.ResLowTick.activeSelf && !mm.ResNormalTick.activeSelf && mm.HDROffTick.activeSelf && mm.BrDarkTick.activeSelf && mm.MBOffTick.activeSelf);
-		Assert.False(Find<Camera>("MenuCamera").hdr);
-		Assert.False(Find<RadialBlurScript>("MenuCamera").enabled);
-		Assert.Equal(0.59f, mm.TTexMaterial.GetFloat("_Brightness"));
-
-		Tap("OptionsXButton");
-		Assert.True(SawLine("anim RestartOptQ: BackToMainMenuPannelIn"));
-		Assert.False(SawLine("anim MainMenu: MainMenuOptionsBack"));
-		Tap("RestartOptCancelButton", 2.5f);
-		Assert.Equal(new[] { "Normal", "On", "Normal", "On" }, new[] { gc.ResSelected, gc.HDRSelected, gc.BrightnessSelected, gc.MotionBlurSelected });
-		Assert.True(SawLine("anim MainMenu: MainMenuOptionsBack") && !mm.RestartOptQ.enabled && mm.Do);
-
+		// A setting changed and changed back asks nothing.
 		Tap("OptionsButton");
 		Tap("ResLowButton", 0.1f);
+		Tap("ResNormalButton", 0.1f);
+		Tap("OptionsXButton");
+		Assert.True(SawLine("anim MainMenu: MainMenuOptionsBack") && mm.Do);
+
+		Tap("OptionsButton");
+		foreach (string b in LowSettings)
+			Tap(b, 0.1f);
+		Assert.Equal(new[] { "Low", "Off", "Dark", "Off" }, Settings(gc));
+		Assert.True(mm.ResLowTick.activeSelf && !mm.ResNormalTick.activeSelf && mm.HDROffTick.activeSelf && mm.BrDarkTick.activeSelf && mm.MBOffTick.activeSelf);
+		Assert.False(Find<Camera>("MenuCamera").hdr || Find<RadialBlurScript>("MenuCamera").enabled);
+		Assert.Equal(0.59f, mm.TTexMaterial.GetFloat("_Brightness"));
+		Tap("OptionsXButton");
+		Assert.True(SawLine("anim RestartOptQ: BackToMainMenuPannelIn"));
+		Assert.Equal(1, Count("anim MainMenu: MainMenuOptionsBack"));
+		Assert.False(mm.Do);
+		Tap("RestartOptCancelButton", 2.5f);
+		Assert.Equal(new[] { "Normal", "On", "Normal", "On" }, Settings(gc));
+		Assert.True(Count("anim MainMenu: MainMenuOptionsBack") == 2 && !mm.RestartOptQ.enabled && mm.Do);
+
+		Tap("OptionsButton");
+		foreach (string b in LowSettings)
+			Tap(b, 0.1f);
 		Tap("OptionsXButton");
 		Tap("RestartOptAcceptButton", 2.5f);
 		Assert.True(mm.Do);
 		// The next start reads the saved settings and applies them.
 		Launch();
 		Player.Wait(25);
-		Assert.Equal("Low", GameControl.control.ResSelected);
-		Assert.Equal("On", GameControl.control.HDRSelected);
-		Assert.True(MM.ResLowTick.activeSelf && !MM.ResNormalTick.activeSelf);
+		Assert.Equal(new[] { "Low", "Off", "Dark", "Off" }, Settings(GameControl.control));
+		mm = MM;
+		Assert.True(mm.ResLowTick.activeSelf && !mm.ResNormalTick.activeSelf && mm.HDROffTick.activeSelf && mm.BrDarkTick.activeSelf && mm.MBOffTick.activeSelf);
+		Assert.False(Find<Camera>("MenuCamera").hdr || Find<RadialBlurScript>("MenuCamera").enabled);
+		Assert.Equal(0.59f, mm.TTexMaterial.GetFloat("_Brightness"));
 		Assert.Equal(Screen.width / 3, Find<Camera>("MenuCamera").targetTexture.width);
 		Assert.False(Find<LensFlare>("OBVFlare").enabled);
 		// A drive's camera drops its rain trail and flare at Low.
@@ -205,5 +222,209 @@ public class MainMenuTests : GameTest
 		Assert.True(SawLine("anim MainMenu: MainMenuNotEnoughCoinsMainStoreX"));
 		Assert.False(SawLine("anim MainMenu: MainMenuStoreBack"));
 		Assert.Equal("No", GameControl.control.YHeadPhoneUnlocked);
+	}
+
+	/// <summary>Taps a buy button, the billing stand-in answering paid or unpaid; the answer shows its message.</summary>
+	void Buy(string button, bool paid)
+	{
+		StandardPurchasingModule.PayForTests = paid;
+		try { Tap(button, 0.2f); }
+		finally { StandardPurchasingModule.PayForTests = false; }
+		Assert.True(MM.IAPMessages.activeSelf);
+		Assert.Equal(!paid, MM.IAPFailed.activeSelf);
+	}
+
+	int[] Totals() { GameControl gc = GameControl.control; return new[] { gc.TotalCoins, gc.TotalGems, gc.EBCounter }; }
+
+	[Fact]
+	public void PurchasesGrantNothingUnpaidAndTheirProductWhenPaid()
+	{
+		ToMenu();
+		MainMenu mm = MM;
+		GameControl gc = GameControl.control;
+		Tap("StoreButton", 1);
+		(string button, int[] grant, GameObject success)[] packs = {
+			("StoreVPButton", new[] { 850, 3, 6 }, mm.IAPSuccessValuePack), ("StoreGemsButton", new[] { 0, 12, 0 }, mm.IAPSuccess12Gems),
+			("BuyCoinsMoneyButton", new[] { 680, 0, 0 }, mm.IAPSuccess680Coins), ("BuyGemsMoneyButton", new[] { 0, 8, 0 }, mm.IAPSuccess8Gems) };
+		foreach (var pack in packs)
+		{
+			int[] before = Totals();
+			Buy(pack.button, false);
+			Assert.Equal(before, Totals());
+			Buy(pack.button, true);
+			Assert.Equal(new[] { before[0] + pack.grant[0], before[1] + pack.grant[1], before[2] + pack.grant[2] }, Totals());
+			Assert.True(pack.success.activeSelf);
+		}
+		Assert.Equal(gc.TotalCoins.ToString(), mm.CoinCounter.text);
+		Assert.Equal(gc.TotalGems.ToString(), mm.GemCounter.text);
+		Player.Wait(4);
+		Assert.False(mm.IAPMessages.activeSelf);
+		Tap("DailyGoalOkButton", 0.1f);
+		Tap("StoreXButton");
+
+		Tap("CardDriveButton", 5);
+		foreach (string step in new[] { "CarArrowRightButton", "CarArrowRightButton", "CarArrowRightButton" })
+			Tap(step, 0.1f);
+		Assert.True(mm.Lamborghini.activeSelf && mm.CarBuyButton.gameObject.activeSelf);
+		Buy("CarBuyButton", false);
+		Assert.Equal("No", gc.LamborghiniCheck);
+		Buy("CarBuyButton", true);
+		Assert.True(gc.LamborghiniCheck == "Yes" && mm.IAPSuccessLamborghini.activeSelf && SawLine("anim ItsukiCar: nod_01"));
+		Assert.False(mm.CarBuyButton.gameObject.activeSelf || mm.CarLock.activeSelf);
+		Tap("DailyGoalOkButton", 0.1f);
+		Tap("CarArrowLeftButton", 0.1f);
+		Buy("CarBuyButton", false);
+		Assert.Equal("No", gc.AudiR8Check);
+		Buy("CarBuyButton", true);
+		Assert.True(gc.AudiR8Check == "Yes" && mm.IAPSuccessAudiR8.activeSelf);
+		Tap("CarXButton", 4);
+
+		Tap("CardRideButton", 5);
+		Tap("MotorArrowRightButton", 0.1f);
+		Buy("MotorBuyButton", false);
+		Assert.Equal("No", gc.Motor2Check);
+		Buy("MotorBuyButton", true);
+		Assert.True(gc.Motor2Check == "Yes" && mm.IAPSuccessMotor.activeSelf && SawLine("anim MisakiMotor: Selected"));
+		Assert.Contains("\"Motor2Check\":\"Yes\"", SavedGame());
+		Assert.Contains("\"LamborghiniCheck\":\"Yes\"", SavedGame());
+	}
+
+	/// <summary>Taps NAME while the ad service reports RESULT for every ad shown.</summary>
+	static void WatchAd(string name, ShowResult result)
+	{
+		Advertisement.ResultForTests = result;
+		try { Tap(name, 0.6f); }
+		finally { Advertisement.ResultForTests = ShowResult.Finished; }
+	}
+
+	[Fact]
+	public void StoreAdAndOutfitGiftRewardOnlyAFinishedAd()
+	{
+		ToMenu();
+		MainMenu mm = MM;
+		GameControl gc = GameControl.control;
+		Tap("StoreButton", 1);
+		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })
+		{
+			WatchAd("StoreAdButton", result);
+			Assert.True(mm.AdsMessages.activeSelf && mm.FailedMessage.activeSelf && !mm.SuccessMessage.activeSelf);
+			Assert.Equal(new[] { 300, 5 }, new[] { gc.TotalCoins, gc.TotalGems });
+		}
+		WatchAd("StoreAdButton", ShowResult.Finished);
+		Assert.True(mm.SuccessMessage.activeSelf && !mm.FailedMessage.activeSelf);
+		Assert.Equal(new[] { 350, 6 }, new[] { gc.TotalCoins, gc.TotalGems });
+		Assert.Equal(new[] { "350", "6" }, new[] { mm.CoinCounter.text, mm.GemCounter.text });
+		Player.Wait(4);
+		Assert.False(mm.AdsMessages.activeSelf);
+		Tap("StoreXButton");
+
+		// The school outfit is the ad's gift.
+		Tap("LetsPlayButton");
+		Tap("CardRunButton", 3.5f);
+		Tap("CCSelectButton");
+		Tap("CCCArrowRightButton", 0.6f);
+		Assert.True(mm.YoshikoSchool.gameObject.activeSelf && mm.YoshikoPriceGift.activeSelf && mm.LockIcon.activeSelf);
+		WatchAd("YoshikoPriceGift", ShowResult.Skipped);
+		Assert.True(mm.FailedMessage.activeSelf && gc.YSchoolUnlocked == "No" && !mm.YoshikoSchoolUnlocked);
+		Tap("CCCXButton");
+		Assert.False(SawLine("anim MainMenu: MainMenuCChosenBack"));
+		WatchAd("YoshikoPriceGift", ShowResult.Finished);
+		Assert.True(mm.SuccessUnlock.activeSelf && gc.YSchoolUnlocked == "Yes" && mm.YoshikoSchoolUnlocked);
+		Assert.Equal(1, Count("anim YoshikoSchool: WIN00 0"));
+		Assert.True(SawLine("clip CPriceHolder: PriceHolderUnlock"));
+		Assert.Contains("\"YSchoolUnlocked\":\"Yes\"", SavedGame());
+	}
+
+	/// <summary>From the menu into a run with the default runner.</summary>
+	void StartRun()
+	{
+		Tap("LetsPlayButton");
+		Tap("CardRunButton", 3.5f);
+		Tap("CCSelectButton");
+		Tap("CCCSelectButton", 15);
+	}
+
+	[Fact]
+	public void PauseStoreSellsForCoinsGemsMoneyAndAds()
+	{
+		ToMenu();
+		StartRun();
+		PauseMenu pm = Find<PauseMenu>("PauseMenu");
+		GameControl gc = GameControl.control;
+		Tap("PauseButton");
+		Tap("PauseMenu/StoreButton", 1);
+		Assert.True(SawLine("anim PauseMenu: PauseMenuStore") && MM.PMStore && pm.CoinCounter.text == "300");
+		Tap("PauseMenu/StoreEBButton", 0.1f);
+		Tap("PauseMenu/StoreBatteryButton", 0.1f);
+		Assert.Equal(new[] { 0, 11, 2 }, new[] { gc.TotalCoins, gc.EBCounter, gc.DroneCounter });
+		Tap("PauseMenu/StoreEBButton", 0.1f);
+		Assert.True(SawLine("anim PauseMenu: PauseMenuNotEnoughCoins") && pm.Blocked);
+		WatchAd("PauseMenu/StoreAdButton", ShowResult.Finished);
+		Assert.Equal(0, gc.TotalCoins);
+		Buy("PauseMenu/BuyCoinsMoneyButton", false);
+		Assert.True(gc.TotalCoins == 0 && pm.Blocked);
+		Buy("PauseMenu/BuyCoinsMoneyButton", true);
+		Assert.True(gc.TotalCoins == 680 && !pm.Blocked && pm.CoinCounter.text == "680");
+		Assert.True(SawLine("anim PauseMenu: PauseMenuNotEnoughCoinsCancle"));
+		Tap("PauseMenu/StoreCoinsButton", 0.1f);
+		Assert.Equal(new[] { 1060, 1 }, new[] { gc.TotalCoins, gc.TotalGems });
+		Tap("PauseMenu/StoreCoinsButton", 0.1f);
+		Assert.True(SawLine("anim PauseMenu: PauseMenuNotEnoughGems"));
+		Tap("PauseMenu/CancelGemsMoneyButton", 0.1f);
+		Assert.True(SawLine("anim PauseMenu: PauseMenuNotEnoughGemsCancle") && !pm.Blocked);
+		WatchAd("PauseMenu/StoreAdButton", ShowResult.Skipped);
+		Assert.True(MM.FailedMessage.activeSelf && gc.TotalCoins == 1060);
+		WatchAd("PauseMenu/StoreAdButton", ShowResult.Finished);
+		Assert.True(MM.SuccessMessage.activeSelf);
+		Assert.Equal(new[] { 1110, 2 }, new[] { gc.TotalCoins, gc.TotalGems });
+		Tap("PauseMenu/StoreXButton");
+		Assert.Equal("2", pm.GemCounterHUD.text);
+		Assert.Contains("\"TotalCoins\":1110", SavedGame());
+	}
+
+	static void WaitUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.1f) Player.Wait(0.1f);
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void ContinueAndDoubleUpAdsGrantNothingUnlessFinished()
+	{
+		ToMenu();
+		StartRun();
+		PauseMenu pm = Find<PauseMenu>("PauseMenu");
+		GameControl gc = GameControl.control;
+		WaitUntil(() => pm.DoneRunningMessage, 60);
+		Player.Wait(0.5f);
+		WatchAd("WatchAdQButton", ShowResult.Failed);
+		Assert.True(MM.FailedMessage.activeSelf && !pm.PlayTime && gc.TotalGems == 5);
+		Assert.Equal(2, Count("anim PauseMenu: PauseMenuDoneRunning"));
+		WatchAd("WatchAdQButton", ShowResult.Finished);
+		WaitUntil(() => pm.PlayTime, 6);
+		Assert.Equal(5, gc.TotalGems);
+
+		// The route's end checkpoint just ahead: the finish banks the run, then the double-up ad is offered.
+		GameHandler gh = Find<GameHandler>("GameManager");
+		GameObject end = new[] { gh.RunEndCP1, gh.RunEndCP2, gh.RunEndCP3 }.Single(g => g.activeInHierarchy);
+		end.transform.position = pm.CC.transform.position + Vector3.right * 5;
+		BoxCollider box = end.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(1, 10, 10);
+		CheckPoints cp = end.AddComponent<CheckPoints>();
+		cp.End = true;
+		cp.MM = pm.MM;
+		cp.MMWide = pm.MMWide;
+		WaitUntil(() => pm.EndPointReached, 5);
+		Player.Wait(5);
+		int coins = gc.TotalCoins;
+		string collected = pm.CollectedCoins.text;
+		WatchAd("DoubleUpSp", ShowResult.Skipped);
+		Assert.True(MM.FailedMessage.activeSelf && !MM.SuccessMessage1.activeSelf);
+		Assert.Equal(coins, gc.TotalCoins);
+		Assert.Equal(collected, pm.CollectedCoins.text);
+		// The offer is spent by the one request.
+		WatchAd("DoubleUpSp", ShowResult.Finished);
+		Assert.Equal(coins, gc.TotalCoins);
 	}
 }

@@ -93,7 +93,7 @@ public class PauseFinishTests : GameTest
 		Player.Wait(5);
 		Assert.Equal("MainMenu", GameControl.control.ModeSelected);
 		Assert.True(SawLine("clip MenuCamera: MainMenuCamHolderTapStart"));
-		Assert.True(GameObject.Find("MenuCamera") != null);
+		Assert.NotNull(GameObject.Find("MenuCamera"));
 		Assert.Null(GameObject.Find("RunCamera"));
 		Assert.False(PM.CC.gameObject.activeInHierarchy);
 		Assert.False(PM.PlayTime || PM.IsPaused);
@@ -107,7 +107,7 @@ public class PauseFinishTests : GameTest
 	public void AnEmptyBarAsksToContinueForGemsAtADoublingPriceOrAnAd()
 	{
 		StartRun();
-		PM.FailNotEnoughGems.SetActive(false);
+		PM.FailNotEnoughGems.SetActive(false); // the message is hidden until needed
 		try
 		{
 			// The first empty bar: price 1, and an ad may pay it; a skipped ad shows the question again.
@@ -136,7 +136,10 @@ public class PauseFinishTests : GameTest
 			Player.Wait(0.5f);
 			Assert.True(SawLine("text RequiredGem: 2"));
 			Assert.True(PM.WatchAdQHolder.activeSelf);
+			Seen.Clear();
 			Player.Tap("WatchAdQButton");
+			Player.Wait(0.5f);
+			Assert.False(SawLine("anim PauseMenu: PauseMenuDoneRunningAccept"));
 			Player.Tap("AcceptButton");
 			Player.Wait(5);
 			Assert.Equal(3, GameControl.control.TotalGems);

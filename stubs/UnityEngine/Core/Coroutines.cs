@@ -189,7 +189,9 @@ namespace UnityEngine
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.cancelled || Time.timeD < i.due - 1e-6) continue;
-                if (i.rate > 0f) i.due += i.rate;
+                // A repeat runs at most once a frame and is not made up later: one that fell behind
+                // (a rate shorter than the frame) is next due a rate after now, so it stops while time stands still.
+                if (i.rate > 0f) { i.due += i.rate; if (i.due <= Time.timeD + 1e-6) i.due = Time.timeD + i.rate; }
                 else { i.cancelled = true; invokes.Remove(i); }
                 MethodInfo m = FindMethod(i.owner.GetType(), i.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
