@@ -1,6 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements) - not the real ad service. Every placement
-// is ready; Show reports at once the result held in Advertisement.ResultForTests (Finished unless
-// a test sets another).
+// is ready; Show reports, once the ad has played and the finger has left the screen, the result held
+// in Advertisement.ResultForTests (Finished unless a test sets another).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,7 +22,7 @@ namespace UnityEngine.Advertisements
 		/// <summary>The result every shown ad reports.</summary>
 		public static ShowResult ResultForTests = ShowResult.Finished;
 
-		/// <summary>An ad plays out within Show, so none is on screen afterwards.</summary>
+		/// <summary>No ad is on screen while the game's own code runs.</summary>
 		public static bool isShowing { get { return false; } }
 
 		public static bool IsReady(string placementId)
@@ -33,7 +33,10 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			if (showOptions != null && showOptions.resultCallback != null)
-				showOptions.resultCallback(ResultForTests);
+			{
+				ShowResult result = ResultForTests;
+				EngineHost.AnswerLater(() => showOptions.resultCallback(result));
+			}
 		}
 	}
 }

@@ -160,15 +160,11 @@ namespace UnityEngine.Purchasing
 				// The store answers after its own purchase dialog: on a later frame, once the finger
 				// that tapped buy has left the game's screen.
 				if (StandardPurchasingModule.PayForTests)
-					Answer(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
+					EngineHost.AnswerLater(() => listener.ProcessPurchase(new PurchaseEventArgs(product)));
 				else
-					Answer(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
+					EngineHost.AnswerLater(() => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined));
 			}
 
-			static void Answer(System.Action answer)
-			{
-				EngineHost.later.Add(() => { if (Input.touchCount > 0) Answer(answer); else answer(); });
-			}
 		}
 	}
 }

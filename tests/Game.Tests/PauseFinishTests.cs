@@ -204,9 +204,11 @@ public class PauseFinishTests : GameTest
 
 		// The double-up ad adds the earned coins once more, once per run.
 		Player.Tap("DoubleUpSp");
+		Player.Wait(0.1f);
 		Assert.True(SawLine("text CollectedCoins: 100"));
 		Assert.Equal(400, GameControl.control.TotalCoins);
 		Player.Tap("DoubleUpSp");
+		Player.Wait(0.1f);
 		Assert.Equal(400, GameControl.control.TotalCoins);
 
 		// Play again: the same route from its start; its finish is banked in its turn, and a

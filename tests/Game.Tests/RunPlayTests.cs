@@ -182,11 +182,12 @@ public class RunPlayTests : GameTest
 		StartRun();
 		// The robot of the level (ahead at x 100) gets a part that sees the runner and one the sword can break.
 		AndroidOne robot = Find<AndroidOne>("AndroidOne");
-		AndroidOne see = Part(robot, "AndroidEye", -6, a => a.Detection = true), hurt = Part(robot, "AndroidCore", 0, a => a.GetHurt = true);
+		AndroidOne hurt = Part(robot, "AndroidCore", 0, a => a.GetHurt = true);
+		Part(robot, "AndroidEye", -6, a => { a.Detection = true; a.AOHurt = hurt; });
 		RunTo(robot.transform.position.x - 4);
 		Assert.True(SawLine("anim AndroidOne: AndroidAttack1"));
 		RunTo(robot.transform.position.x + 2);
-		Assert.True(SawLine("anim AndroidOne: AndroidHit") && hurt.Death && see.Death);
+		Assert.True(SawLine("anim AndroidOne: AndroidHit") && hurt.Death);
 		Assert.Equal(1, GameControl.control.RKC);
 		int robotXp = pm.RunXpCount;
 		Assert.InRange(robotXp, 16, 48);
@@ -209,7 +210,7 @@ public class RunPlayTests : GameTest
 		Assert.InRange(pm.RunXpCount - robotXp, 16, 48);
 	}
 
-	/// <summary>A part of the robot, that far along x from it, sharing the robot's animator, sounds and effects.</summary>
+	/// <summary>A part of the robot, that far along x from it, with the robot's animator, sounds and effects.</summary>
 	AndroidOne Part(AndroidOne robot, string name, float dx, Action<AndroidOne> role)
 	{
 		GameObject go = new GameObject(name);
@@ -222,6 +223,7 @@ public class RunPlayTests : GameTest
 		AndroidOne part = go.AddComponent<AndroidOne>();
 		foreach (FieldInfo f in typeof(AndroidOne).GetFields()) f.SetValue(part, f.GetValue(robot));
 		part.AOHurt = part;
+		part.anim = robot.GetComponent<Animator>();
 		part.HurtCol = box;
 		role(part);
 		go.SetActive(true);

@@ -4,12 +4,9 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class ScriptedTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public ScriptedTests(ITestOutputHelper o) { this.o = o; }
 	static GameControl GC { get { return GameControl.control; } }
 	static void Tap(string name, float wait) { Player.Tap(name); Player.Wait(wait); }
 
@@ -130,9 +127,9 @@ public class ScriptedTests : GameTest
 		Place<TriggerGetAnim>("EarlyTrigger", x + 10, t => { t.ToBeActive = early; t.PSToPlay = earlyFx; });
 		GameObject street = new GameObject("Street"), tunnel = Off("Tunnel");
 		Place<OnEnterAcDe>("Swap", x + 15, t => { t.Deactive1 = street; t.Active1 = tunnel; });
-		GameObject drone = new GameObject("Drone");
-		drone.transform.position = new Vector3(-50, 3, 1);
-		Place<TriggerAnimPos>("DronePos", x + 20, t => t.GoAnim = drone);
+		GameObject sign = new GameObject("Sign");
+		sign.transform.position = new Vector3(-50, 3, 1);
+		Place<TriggerAnimPos>("SignPos", x + 20, t => t.GoAnim = sign);
 		Place<CheckPoints>("CheckPoint", x + 25, t => t.CheckPointPS = new GameObject("CPFx").AddComponent<ParticleSystem>());
 		// Debris above the track, in the run camera's view for a while: once out of view it is put back and frozen.
 		Rigidbody rock = new GameObject("Rock").AddComponent<Rigidbody>();
@@ -151,9 +148,9 @@ public class ScriptedTests : GameTest
 		Place<TriggerGetAnim>("RobotTrigger", x + 80, t => t.RobotCall = true).transform.position = new Vector3(x + 80, 4, 0);
 		Place<TriggerResetter>("Pit", x + 100, t => { });
 		// A mine beside the track that the drone shoots at: its bullet stops at the first hit.
-		DronFollow drone2 = Find<DronFollow>("DroneHolder");
-		drone2.Shootable = true;
-		GameObject bullet = drone2.Bullet;
+		DronFollow holder = Find<DronFollow>("DroneHolder");
+		holder.Shootable = true;
+		GameObject bullet = holder.Bullet;
 		bullet.AddComponent<BulletTrigger>();
 		Place<Rigidbody>("Mine", x + 45, r => { r.isKinematic = true; r.GetComponent<BoxCollider>().size = Vector3.one; }, "Enemy").transform.position = new Vector3(x + 45, 3, 3);
 		bool shot = false, hit = false;
@@ -169,20 +166,20 @@ public class ScriptedTests : GameTest
 			("pit", () => SawLine("anim PauseMenu: PauseMenuDoneRunningEr")),
 			("away", () => !cc.gameObject.activeSelf),
 			("rearmed", () => boxTrigger.enabled && SawLine("clip BoxesHolder: BoxesHolderReverse")),
-			("shot", () => shot = shot || drone2.BulletGo && bullet.GetComponent<SphereCollider>().enabled),
-			("hit", () => hit = hit || shot && !drone2.BulletGo && !bullet.GetComponent<SphereCollider>().enabled && !bullet.GetComponent<ParticleSystem>().isPlaying
+			("shot", () => shot = shot || holder.BulletGo && bullet.GetComponent<SphereCollider>().enabled),
+			("hit", () => hit = hit || shot && !holder.BulletGo && !bullet.GetComponent<SphereCollider>().enabled && !bullet.GetComponent<ParticleSystem>().isPlaying
 				&& Mathf.Abs(bullet.transform.position.x - (x + 45)) < 1.5f),
-			("respawn", () => !cc.gameObject.activeSelf ? false : SawLine("anim PauseMenu: PauseMenuDoneRunningEr") && cc.gameObject.activeSelf && cc.PlatformTime && pm.PlayTime && Mathf.Abs(cc.transform.position.x - (x + 25)) < 2));
+			("respawn", () => SawLine("anim PauseMenu: PauseMenuDoneRunningEr") && cc.gameObject.activeSelf && cc.PlatformTime && pm.PlayTime && Mathf.Abs(cc.transform.position.x - (x + 25)) < 2));
 		Assert.True(steps.IndexOf("shot") >= 0 && steps.IndexOf("shot") < steps.IndexOf("hit"));
 		steps.RemoveAll(st => st == "shot" || st == "hit");
 		Assert.Equal(new[] { "visible", "putBack", "boxes", "frozen", "wall", "robots", "pit", "away", "rearmed", "respawn", "visible" }, steps);
 		Assert.False(early.activeSelf || earlyFx.isPlaying);
 		Assert.False(street.activeSelf);
 		Assert.True(tunnel.activeSelf);
-		Assert.Equal(new Vector3(x + 20, 3, 1), drone.transform.position);
+		Assert.Equal(new Vector3(x + 20, 3, 1), sign.transform.position);
 		Assert.Equal(new Vector3(x + 25, 0, 0), gh.CarCheckPointPos.position);
 		Assert.Equal(1, Seen.Count(l => l == "clip BoxesHolder: BoxesHolder"));
-		// Each robot is called in once (the runner's two colliders enter the trigger together), 7 below the trigger.
+		// The runner's two colliders enter the robot trigger together: each robot is called in once, in turn, 7 below the trigger.
 		Assert.Equal(2, Seen.Count(l => l == "anim anim: AndroidEntery"));
 		Assert.Equal(-3f, robot("AndroidOne").transform.position.y);
 		Assert.Equal(-130f, robot("AndroidTwo").transform.position.z);
@@ -282,5 +279,126 @@ public class ScriptedTests : GameTest
 			("out", () => rain.isPlaying && beam.activeSelf && wet), ("dry", () => reverb.decayTime < 0.21f && wet));
 		Assert.Equal(new[] { "1", "2", "3", "4", "5", "1", "hum", "humLoud", "under", "humQuiet", "humOff", "wet", "out", "dry", "1" }, steps);
 		Assert.Equal(0.4f, loudest);
+	}
+
+	[Fact]
+	public void OnAWideScreenRunSceneTakesTheWideMenuAndHudAndAFixedAspectCameraKeepsSixteenToNine()
+	{
+		Launch();
+		// The device's screen is 19.5:9; the scenes after the first one read it as they load.
+		EngineHost.SetScreen(2340, 1080);
+		Player.Wait(8);
+		Tap("SignInButton", 4);
+		Tap("IAgreeButton", 3);
+		Tap("ContinuePerButton", 12);
+		OrthoCam tcam = Find<OrthoCam>("TCam");
+		Assert.True(tcam.Wide);
+		Assert.Equal(2.0555556f, tcam.GetComponent<Camera>().aspect);
+		Assert.True(tcam.MenuWide.activeSelf && tcam.EBTextWide.activeSelf && tcam.EBTWide.enabled && tcam.DriftTWide.enabled && tcam.DriftUTWide.enabled);
+		Assert.False(tcam.Menu.activeSelf || tcam.EBText.activeSelf || tcam.EBT.enabled || tcam.DriftT.enabled || tcam.DriftUT.enabled);
+		Assert.Equal(5.696f, tcam.CamQuad.transform.localScale.x);
+		// The wide menu is the one the taps reach, through to a run.
+		GC.RightTutorial = GC.RightTutorial1 = GC.UpTutorial = GC.DownTutorial = GC.BalanceTutorial = GC.EBTutorial = "Yes";
+		Tap("TapToStartButton", 1.5f);
+		Tap("LetsPlayButton", 1.2f);
+		Tap("CardRunButton", 3.5f);
+		Tap("CCSelectButton", 1.5f);
+		Tap("CCCSelectButton", 12f);
+		Assert.True(SawLine("anim MainMenuWide: MainMenuTapStart") && SawLine("anim MainMenuWide: MainMenuCCChosen"));
+		Assert.DoesNotContain(Seen, l => l.StartsWith("anim MainMenu: "));
+		Assert.True(Find<PauseMenu>("PauseMenu").PlayTime && Find<GameHandler>("GameManager").YoshikoDefault.activeSelf);
+		// A camera that fixes its aspect keeps 16:9 whatever the screen.
+		GameObject fixedCam = Off("CutSceneCam");
+		fixedCam.AddComponent<Camera>();
+		fixedCam.AddComponent<CameraAspectRatio>();
+		fixedCam.SetActive(true);
+		Assert.Equal(1.7777778f, fixedCam.GetComponent<Camera>().aspect);
+		Assert.Equal(TransparencySortMode.Orthographic, fixedCam.GetComponent<Camera>().transparencySortMode);
+	}
+
+	/// <summary>A finger down on that object as the camera sees it, one frame; then up, one frame.</summary>
+	static void Press(Camera cam, GameObject on, Action whileDown)
+	{
+		Vector3 p = cam.WorldToScreenPoint(on.transform.position);
+		Touch touch = new Touch { fingerId = 0, position = new Vector2(p.x, p.y), phase = TouchPhase.Began, tapCount = 1 };
+		EngineHost.SetTouches(touch);
+		EngineHost.Frame();
+		whileDown();
+		touch.phase = TouchPhase.Ended;
+		EngineHost.SetTouches(touch);
+		EngineHost.Frame();
+		EngineHost.SetTouches();
+	}
+
+	[Fact]
+	public void UiHelpersPauseAndBoostFromTheirButtonsTurnTheViewWithTheMouseAndLoadASceneOrALink()
+	{
+		GameObject menu = null;
+		MyCharacterController cc = StartRun(() =>
+		{
+			// Mouse look: yaw follows Mouse X, pitch Mouse Y up to its limit of 60; a yaw-only look turns by Mouse X alone.
+			GameObject look = Off("LookCam");
+			look.AddComponent<Rigidbody>();
+			look.AddComponent<MouseLook>();
+			GameObject pan = Off("PanCam");
+			pan.transform.localEulerAngles = new Vector3(0, 20, 0);
+			pan.AddComponent<MouseLook>().axes = MouseLook.RotationAxes.MouseX;
+			look.SetActive(true);
+			pan.SetActive(true);
+			EngineHost.SetAxis("Mouse X", 1);
+			EngineHost.SetAxis("Mouse Y", 1.5f);
+			for (int i = 0; i < 4; i++) EngineHost.Frame();
+			EngineHost.SetAxis("Mouse X", 0);
+			EngineHost.SetAxis("Mouse Y", 0);
+			Assert.True(Vector3.Distance(new Vector3(300, 60, 0), look.transform.localEulerAngles) < 0.01f);
+			Assert.True(look.GetComponent<Rigidbody>().freezeRotation);
+			Assert.True(Vector3.Distance(new Vector3(0, 80, 0), pan.transform.localEulerAngles) < 0.01f);
+			// A loader whose pause menu is a child: a link opens; a scene load closes the menu and loads.
+			GameObject loader = Off("Loader");
+			menu = new GameObject("Pausemenu");
+			menu.transform.parent = loader.transform;
+			menu.AddComponent<Pausemenu>();
+			SceneAndURLLoader sl = loader.AddComponent<SceneAndURLLoader>();
+			loader.SetActive(true);
+			sl.LoadURL("https://www.studio.example/more-games");
+			sl.SceneLoad("LoadingScene");
+			Assert.False(menu.activeSelf);
+			Player.Wait(3);
+		});
+		Assert.True(SawLine("url https://www.studio.example/more-games"));
+		Assert.Equal(new[] { "scene FirstScene", "scene LoadingScene", "scene RunScene", "scene LoadingScene", "scene RunScene" }, Seen.Where(l => l.StartsWith("scene ")));
+		Assert.False(menu);
+		// A camera of 3D buttons above the level, its buttons named as UIMethods knows them.
+		GameObject ui = Off("UICam");
+		ui.transform.position = new Vector3(0, 50, -10);
+		ui.AddComponent<Camera>();
+		UIMethods uim = ui.AddComponent<UIMethods>();
+		uim.PauseMenuCanvas = GameObject.Find("PauseMenu");
+		uim.PauseButtonMask = Off("PauseMask"); uim.DronButtonMask = Off("DronMask"); uim.EBButtonMask = Off("EBMask");
+		ui.SetActive(true);
+		GameObject[] buttons = new GameObject[3];
+		string[] names = { "PauseButton", "DronButton", "EBButton" };
+		for (int i = 0; i < 3; i++)
+		{
+			buttons[i] = new GameObject(names[i]);
+			buttons[i].transform.parent = ui.transform;
+			buttons[i].transform.position = new Vector3(3 * (i - 1), 50, -5);
+			buttons[i].AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+		}
+		Camera cam = ui.GetComponent<Camera>();
+		Player.Wait(0.1f);
+		Press(cam, buttons[1], () => Assert.True(uim.DronButtonMask.activeSelf));
+		Assert.False(uim.DronButtonMask.activeSelf);
+		float bar = cc.EnergyBarFill.localScale.x;
+		Press(cam, buttons[2], () => Assert.True(uim.EBButtonMask.activeSelf));
+		Assert.InRange(cc.EnergyBarFill.localScale.x - bar, 1.05f, 1.15f);
+		Assert.False(uim.EBButtonMask.activeSelf);
+		Press(cam, buttons[0], () => Assert.True(uim.PauseButtonMask.activeSelf));
+		Assert.True(SawLine("anim PauseMenu: MenuIn") && uim.IsPaused);
+		Assert.Equal(0f, Time.timeScale);
+		// Paused, its buttons do nothing.
+		bar = cc.EnergyBarFill.localScale.x;
+		Press(cam, buttons[2], () => Assert.False(uim.EBButtonMask.activeSelf));
+		Assert.Equal(bar, cc.EnergyBarFill.localScale.x);
 	}
 }

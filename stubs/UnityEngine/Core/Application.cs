@@ -29,5 +29,6 @@ namespace UnityEngine
         public static int height { get; private set; } = 1080;
 
         internal static void Reset() { width = 1920; height = 1080; }
+        internal static void Set(int w, int h) { width = w; height = h; }
     }
 }

@@ -27,6 +27,11 @@ namespace UnityEngine
         internal static Scene activeScene;
         // Answers of outside services, given on the next frame as those services answer later.
         internal static readonly List<Action> later = new List<Action>();
+        // An outside service's answer comes after its own screen, once the finger that asked has left the game's.
+        internal static void AnswerLater(Action answer)
+        {
+            later.Add(() => { if (Input.touchCount > 0) AnswerLater(answer); else answer(); });
+        }
         static int building;
         static List<MonoBehaviour> deferred = new List<MonoBehaviour>();
 
@@ -58,6 +63,8 @@ namespace UnityEngine
         public static void SetTouches(params Touch[] touches) { Input.stagedTouches = (Touch[])touches.Clone(); }
         public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
         public static void PressButton(string button) { Input.stagedButtons.Add(button); }
+        // The device's screen in pixels (1920x1080 until set; Reset sets it back).
+        public static void SetScreen(int width, int height) { Screen.Set(width, height); }
 
         // Frames until that much unscaled time has passed.
         public static void Run(float seconds, float dt = 1f / 30f)
@@ -72,7 +79,7 @@ namespace UnityEngine
             if (pendingScene != null) LoadPendingScene();
             Time.BeginFrame(dt);
             Input.BeginFrame();
-            foreach (Action a in later.ToArray()) { later.Remove(a); a(); }
+            foreach (Action a in later.ToArray()) { later.Remove(a); try { a(); } catch (Exception e) { LogException(e, null, "answer"); } }
             CallStarts();
             Time.inFixed = true;
             while (Time.fixedTimeD + FixedDeltaTime <= Time.timeD + 1e-6)
