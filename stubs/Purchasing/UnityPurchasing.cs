@@ -23,7 +23,6 @@ namespace UnityEngine.Purchasing
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable
 	}
 
 	public interface IPurchasingModule
@@ -63,12 +62,10 @@ namespace UnityEngine.Purchasing
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 	}
 
 	public class Product

@@ -70,7 +70,11 @@ public class RunPlayTests : GameTest
 		Assert.True(runner.transform.position.y > 2 && !cc.grounded);
 		Player.Swipe("right");
 		Assert.True(cc.anim.GetBool("AirAttack"));
-		Player.Wait(1.5f);
+		// No second jump in the air: the runner tops out at one jump's height and lands.
+		Player.Swipe("up");
+		float top = 0;
+		for (int i = 0; i < 45; i++, EngineHost.Frame()) top = Mathf.Max(top, runner.transform.position.y);
+		Assert.InRange(top, 3, 5.5f);
 		Assert.True(cc.grounded && runner.transform.position.y < 0.1f);
 
 		Player.Swipe("down");
@@ -257,7 +261,7 @@ public class RunPlayTests : GameTest
 		RunTo(bar.transform.position.x + 1);
 		Assert.True(SawLine("text SS: 8 xp"));
 		Assert.Equal(22, pm.RunXpCount);
-		Assert.False(SawLine("text CS: 8 x 2"));
+		Assert.Single(Seen.FindAll(l => l.StartsWith("text CS: ")));
 	}
 
 	/// <summary>A box on that layer, far ahead, its bottom at that height.</summary>
@@ -268,17 +272,21 @@ public class RunPlayTests : GameTest
 		return go;
 	}
 
+	/// <summary>A tutorial zone that far ahead, showing its swipe on the SwipeTutorial animator.</summary>
+	GameObject Tutorial(float ahead, Action<TriggerTutorial> kind)
+	{
+		return Place("Tutorial", null, ahead, new Vector3(1, 4, 4), go =>
+		{
+			kind(go.GetComponent<TriggerTutorial>());
+			go.GetComponent<TriggerTutorial>().SwipeAC = Find<Animator>("SwipeTutorial");
+		}, typeof(TriggerTutorial));
+	}
+
 	[Fact]
 	public void ATutorialPausesTheRunUntilItsSwipe()
 	{
 		StartRun();
-		TriggerTutorial.UpTutorialDone = false;  // a fresh start of the game
-		Place("UpTutorial", null, 5, new Vector3(1, 4, 4), go =>
-		{
-			TriggerTutorial t = go.GetComponent<TriggerTutorial>();
-			t.UpTutorial = true;
-			t.SwipeAC = Find<Animator>("SwipeTutorial");
-		}, typeof(TriggerTutorial));
+		Tutorial(5, t => t.UpTutorial = true);
 		Player.Wait(1);
 		Assert.True(SawLine("anim SwipeTutorial: SwipeUp"));
 		Assert.Equal(0, Time.timeScale);
@@ -299,12 +307,7 @@ public class RunPlayTests : GameTest
 		Player.Wait(1);
 		Assert.False(Find<Animator>("SwipeTutorial").enabled);
 		// Once done, a zone of that tutorial switches itself off.
-		GameObject again = Place("UpTutorial", null, 60, new Vector3(1, 4, 4), go =>
-		{
-			TriggerTutorial t = go.GetComponent<TriggerTutorial>();
-			t.UpTutorial = true;
-			t.SwipeAC = Find<Animator>("SwipeTutorial");
-		}, typeof(TriggerTutorial));
+		GameObject again = Tutorial(60, t => t.UpTutorial = true);
 		Player.Wait(2.5f);
 		Assert.False(again.activeSelf);
 		Assert.Equal(1, Time.timeScale);
@@ -314,17 +317,11 @@ public class RunPlayTests : GameTest
 	public void BalanceButtonsSwingTheHandleAndFallingOffCostsEnergy()
 	{
 		StartRun();
-		TriggerTutorial.BalanceTutorialDone = false;
 		Transform handle = GameObject.Find("BalanceHandle").transform;
 		Rigidbody swing = handle.GetComponent<Rigidbody>();
 		GameObject beam = Place("Beam", "Balance", 8, new Vector3(12, 4, 4), null);
 		beam.transform.position += new Vector3(6, 0, 0);
-		Place("BalanceTutorial", null, 9, new Vector3(1, 4, 4), go =>
-		{
-			TriggerTutorial t = go.GetComponent<TriggerTutorial>();
-			t.BalanceTutorial = true;
-			t.SwipeAC = Find<Animator>("SwipeTutorial");
-		}, typeof(TriggerTutorial));
+		Tutorial(9, t => t.BalanceTutorial = true);
 		RunTo(beam.transform.position.x - 5);
 		Assert.True(cc.BalanceTime && SawLine("anim BalanceBar: BalanceBarFadeIn"));
 		Assert.True(SawLine("anim SwipeTutorial: BalanceT"));

@@ -120,7 +120,6 @@ public class ScriptedTests : GameTest
 		PauseMenu pm = Find<PauseMenu>("PauseMenu");
 		GameHandler gh = Find<GameHandler>("GameManager");
 		float x = cc.transform.position.x;
-		TriggerGetAnim.First = true;
 		// Before the attack run has begun (5 s into the run) a run-mode trigger does nothing.
 		GameObject early = Off("Early");
 		ParticleSystem earlyFx = new GameObject("EarlyFx").AddComponent<ParticleSystem>();

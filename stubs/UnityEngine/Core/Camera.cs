@@ -2,7 +2,7 @@
 // world orthographic-style, 0.01 world units per pixel around the camera's position.
 namespace UnityEngine
 {
-    public enum TransparencySortMode { Default, Perspective, Orthographic, CustomAxis }
+    public enum TransparencySortMode { Orthographic = 2 }
 
     public class Camera : Behaviour
     {

@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; } = Vector3.zero;
+        public Vector3 center { get; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return Vector3.one * (2f * radius); } }
@@ -54,10 +54,10 @@ namespace UnityEngine
     public class CapsuleCollider : Collider
     {
         public Vector3 center { get; set; } = Vector3.zero;
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
+        public float radius { get; } = 0.5f;
+        public float height { get; } = 2f;
         // 0: x, 1: y, 2: z
-        public int direction { get; set; } = 1;
+        public int direction { get; } = 1;
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize
         {
@@ -74,7 +74,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         Vector3 pendingAcceleration, pendingVelocityChange;
-        Vector3? movePosition;
 
         public Rigidbody() { Physics.bodies.Add(this); }
 
@@ -88,7 +87,6 @@ namespace UnityEngine
         // Physics leaves the rotation alone.
         public bool freezeRotation { get; set; }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         // Forces act on the next fixed step, as in the engine.
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -103,14 +101,11 @@ namespace UnityEngine
                 default: pendingVelocityChange += force; break;
             }
         }
-        public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
         public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
         public void AddRelativeForce(float x, float y, float z, ForceMode mode) { AddRelativeForce(new Vector3(x, y, z), mode); }
-        public void MovePosition(Vector3 position) { movePosition = position; }
 
         internal void Step(float dt)
         {
-            if (movePosition.HasValue) { transform.position = movePosition.Value; movePosition = null; }
             if (isKinematic) { pendingAcceleration = pendingVelocityChange = Vector3.zero; return; }
             Vector3 v = velocity + pendingAcceleration * dt + pendingVelocityChange;
             if (useGravity) v += Physics.gravity * dt;

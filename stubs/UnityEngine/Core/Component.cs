@@ -10,17 +10,11 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string tag) { return go.tag == tag; }
+        public string tag { get { return go.tag; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -54,18 +48,9 @@ namespace UnityEngine
             IEnumerator routine = EngineHost.CallForRoutine(this, methodName, value);
             return routine == null ? null : EngineHost.StartCoroutine(this, routine, methodName);
         }
-        public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, co => ReferenceEquals(co.routine, routine)); }
         public void StopCoroutine(Coroutine routine) { EngineHost.StopCoroutines(this, co => ReferenceEquals(co, routine)); }
         public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, co => co.methodName == methodName); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this, co => true); }
 
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { EngineHost.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-        public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static readonly List<ScriptableObject> scriptables = new List<ScriptableObject>();
         internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         static string pendingScene;
         static AsyncOperation pendingOp;
         internal static Scene activeScene;
@@ -46,23 +45,21 @@ namespace UnityEngine
             foreach (ScriptableObject so in scriptables) so.destroyed = true;
             gameObjects.Clear(); behaviours.Clear(); scriptables.Clear(); destroyQueue.Clear();
             coroutines.Clear(); invokes.Clear(); deferred.Clear(); later.Clear();
-            scenes.Clear(); sceneOrder.Clear();
+            scenes.Clear();
             pendingScene = null; pendingOp = null; activeScene = default(Scene); building = 0;
             FixedDeltaTime = 0.02f;
             Time.Reset(); Random.Reset(); Input.Reset(); Physics.Reset(); Camera.all.Clear(); Screen.Reset(); Application.Reset();
             AudioListener.ResetState(); Social.ResetState();
         }
 
-        // SceneManager.LoadScene(name) runs build; the build index is the order of registration.
+        // SceneManager.LoadScene(name) runs build.
         public static void RegisterScene(string name, Action build)
         {
             scenes[name] = build;
-            if (!sceneOrder.Contains(name)) sceneOrder.Add(name);
         }
 
         public static void SetTouches(params Touch[] touches) { Input.stagedTouches = (Touch[])touches.Clone(); }
         public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
-        public static void PressButton(string button) { Input.stagedButtons.Add(button); }
         // The device's screen in pixels (1920x1080 until set; Reset sets it back).
         public static void SetScreen(int width, int height) { Screen.Set(width, height); }
 
@@ -143,7 +140,7 @@ namespace UnityEngine
             foreach (GameObject go in gameObjects.ToArray())
                 if (!go.destroyed && go.transform.parent is null && !go.keepOnLoad) DestroyNow(go);
             destroyQueue.RemoveAll(d => d.Key.destroyed);
-            activeScene = new Scene(name, sceneOrder.IndexOf(name));
+            activeScene = new Scene(name);
             See("scene " + name);
             // As in a scene load: every object of the scene exists (fields set) before the first Awake.
             building++;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input and Touch - not the real engine. Fed by EngineHost.SetTouches / SetAxis / PressButton.
+// Stand-in for Unity's Input and Touch - not the real engine. Fed by EngineHost.SetTouches / SetAxis.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,8 +19,6 @@ namespace UnityEngine
         internal static Touch[] stagedTouches = new Touch[0];
         static Touch[] current = new Touch[0];
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        internal static HashSet<string> stagedButtons = new HashSet<string>();
-        static HashSet<string> buttonsDown = new HashSet<string>();
 
         public static int touchCount { get { return current.Length; } }
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
@@ -30,22 +28,18 @@ namespace UnityEngine
             return current[index];
         }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
+        public static bool GetButtonDown(string buttonName) { return false; }
 
-        // Touches stay until the host changes them; a button press shows for one frame.
+        // Touches stay until the host changes them.
         internal static void BeginFrame()
         {
             current = stagedTouches;
-            buttonsDown = stagedButtons;
-            stagedButtons = new HashSet<string>();
         }
 
         internal static void Reset()
         {
             stagedTouches = current = new Touch[0];
             axes.Clear();
-            stagedButtons = new HashSet<string>();
-            buttonsDown = new HashSet<string>();
         }
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random(0);
 
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         // The integer form excludes max, as in the engine.
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 

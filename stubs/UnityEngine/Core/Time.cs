@@ -17,10 +17,8 @@ namespace UnityEngine
         // Inside FixedUpdate, as in the engine: the fixed step and the fixed time.
         public static float deltaTime { get { return inFixed ? EngineHost.FixedDeltaTime : deltaTimeF; } }
         public static float time { get { return (float)(inFixed ? fixedTimeD : timeD); } }
-        public static float fixedDeltaTime { get { return EngineHost.FixedDeltaTime; } set { EngineHost.FixedDeltaTime = value; } }
         public static float unscaledDeltaTime { get { return unscaledDeltaTimeF; } }
         public static float unscaledTime { get { return (float)unscaledTimeD; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
         public static int frameCount { get { return frames; } }
 
         internal static void BeginFrame(float dt)

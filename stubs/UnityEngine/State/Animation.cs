@@ -24,7 +24,7 @@ namespace UnityEngine
 		public AnimationState PlayQueued(string animation)
 		{
 			if (playing == null) Play(animation);
-			return new AnimationState { name = animation };
+			return new AnimationState();
 		}
 
 		public void Stop()
@@ -35,7 +35,5 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
-		public float speed = 1f;
 	}
 }

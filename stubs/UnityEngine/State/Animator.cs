@@ -48,11 +48,8 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
 		public bool GetBool(string name) => bools.TryGetValue(StringToHash(name), out bool v) && v;
 		public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
-		public float GetFloat(string name) => floats.TryGetValue(StringToHash(name), out float v) ? v : 0f;
 		// A trigger is a bool that stays set until reset (GetBool reads it, as in the engine).
-		public void SetTrigger(string name) => SetTrigger(StringToHash(name));
 		public void SetTrigger(int id) => bools[id] = true;
-		public void ResetTrigger(string name) => bools[StringToHash(name)] = false;
 	}
 
 	public struct AnimatorStateInfo

@@ -3,21 +3,7 @@
 // keeps the namespace present.
 namespace UnityEngine.UI
 {
-	public class Text : Behaviour
-	{
-		string shown = "";
-
-		public string text
-		{
-			get => shown;
-			set
-			{
-				if (value == shown) return;
-				shown = value;
-				EngineHost.See($"text {gameObject.name}: {value}");
-			}
-		}
-	}
+	public class Text : Behaviour { }
 }
 
 namespace UnityEngine.Events

@@ -7,8 +7,7 @@ namespace UnityEngine
 {
 	public enum HideFlags
 	{
-		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-		DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
+		DontSave = 52, HideAndDontSave = 61
 	}
 
 	public class Renderer : Component
@@ -69,7 +68,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) => floats[name] = value;
 		public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 		public void SetTexture(string name, Texture value) => textures[name] = value;
-		public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
 	}
 
 	public class Texture : Object
@@ -80,13 +78,10 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
-
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 
 		public void DiscardContents() { }
@@ -99,7 +94,6 @@ namespace UnityEngine
 
 	public static class Graphics
 	{
-		public static void Blit(Texture source, RenderTexture dest) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) { }
 	}
 

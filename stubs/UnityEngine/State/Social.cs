@@ -54,17 +54,10 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile
-	{
-		string userName { get; }
-		string id { get; }
-	}
-
-	public interface ILocalUser : IUserProfile
+	public interface ILocalUser
 	{
 		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
-		void Authenticate(Action<bool, string> callback);
 	}
 }
 
@@ -73,8 +66,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 	public class LocalUser : ILocalUser
 	{
 		public bool authenticated { get; private set; }
-		public string userName => authenticated ? "Local User" : "";
-		public string id => authenticated ? "0" : "";
 
 		public void Authenticate(Action<bool> callback) => Authenticate((ok, error) => callback?.Invoke(ok));
 
