@@ -48,7 +48,7 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) => bools[StringToHash(name)] = value;
 		public bool GetBool(string name) => bools.TryGetValue(StringToHash(name), out bool v) && v;
 		public void SetFloat(string name, float value) => floats[StringToHash(name)] = value;
-		// A trigger is a bool that stays set until reset (GetBool reads it, as in the engine).
+		// A trigger is kept as a set bool (GetBool reads it, as in the engine).
 		public void SetTrigger(int id) => bools[id] = true;
 	}
 
