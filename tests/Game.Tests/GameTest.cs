@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,41 @@ public abstract class GameTest : IDisposable
 		Player.Wait(3);
 		Player.Tap("ContinuePerButton");
 		Player.Wait(12);
+	}
+
+	/// <summary>From the main menu into a run: tap to start, the Run card, the runner and its costume; the intro plays.</summary>
+	protected static void TapIntoRun()
+	{
+		Player.Tap("TapToStartButton");
+		Player.Wait(3);
+		Player.Tap("CardRunButton");
+		Player.Wait(4);
+		Player.Tap("CCSelectButton");
+		Player.Wait(2);
+		Player.Tap("CCCSelectButton");
+		Player.Wait(12);
+	}
+
+	/// <summary>The route's end checkpoint, as a level has it, that many metres ahead of the runner.</summary>
+	protected static void EndPointAhead(float metres)
+	{
+		PauseMenu pm = Find<PauseMenu>("PauseMenu");
+		GameHandler gh = Find<GameHandler>("GameManager");
+		GameObject end = new[] { gh.RunEndCP1, gh.RunEndCP2, gh.RunEndCP3 }.Single(g => g.activeInHierarchy);
+		end.transform.position = pm.CC.transform.position + Vector3.right * metres;
+		BoxCollider box = end.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = new Vector3(1, 10, 10);
+		CheckPoints cp = end.AddComponent<CheckPoints>();
+		cp.End = true;
+		cp.MM = pm.MM;
+		cp.MMWide = pm.MMWide;
+	}
+
+	protected static void WaitUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.1f) Player.Wait(0.1f);
+		Assert.True(done());
 	}
 
 	protected static T Find<T>(string name) where T : Component

@@ -382,11 +382,6 @@ public class MainMenuTests : GameTest
 		Assert.Contains("\"TotalCoins\":1110", SavedGame());
 	}
 
-	static void WaitUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += 0.1f) Player.Wait(0.1f);
-		Assert.True(done());
-	}
 
 	[Fact]
 	public void ContinueAndDoubleUpAdsGrantNothingUnlessFinished()
@@ -405,16 +400,7 @@ public class MainMenuTests : GameTest
 		Assert.Equal(5, gc.TotalGems);
 
 		// The route's end checkpoint just ahead: the finish banks the run, then the double-up ad is offered.
-		GameHandler gh = Find<GameHandler>("GameManager");
-		GameObject end = new[] { gh.RunEndCP1, gh.RunEndCP2, gh.RunEndCP3 }.Single(g => g.activeInHierarchy);
-		end.transform.position = pm.CC.transform.position + Vector3.right * 5;
-		BoxCollider box = end.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		box.size = new Vector3(1, 10, 10);
-		CheckPoints cp = end.AddComponent<CheckPoints>();
-		cp.End = true;
-		cp.MM = pm.MM;
-		cp.MMWide = pm.MMWide;
+		EndPointAhead(5);
 		WaitUntil(() => pm.EndPointReached, 5);
 		Player.Wait(5);
 		int coins = gc.TotalCoins;

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -13,36 +12,8 @@ public class PauseFinishTests : GameTest
 	void StartRun()
 	{
 		LaunchToMenu();
-		Player.Tap("TapToStartButton");
-		Player.Wait(3);
-		Player.Tap("CardRunButton");
-		Player.Wait(4);
-		Player.Tap("CCSelectButton");
-		Player.Wait(2);
-		Player.Tap("CCCSelectButton");
-		Player.Wait(12);
+		TapIntoRun();
 		Assert.True(PM.PlayTime);
-	}
-
-	static void WaitUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += 0.1f) Player.Wait(0.1f);
-		Assert.True(done());
-	}
-
-	/// <summary>The route's own end checkpoint (the one GameHandler switched on for the place) lies that far ahead.</summary>
-	static void EndPointAhead(float metres)
-	{
-		GameHandler gh = Find<GameHandler>("GameManager");
-		GameObject end = new[] { gh.RunEndCP1, gh.RunEndCP2, gh.RunEndCP3 }.Single(g => g.activeInHierarchy);
-		end.transform.position = PM.CC.transform.position + Vector3.right * metres;
-		BoxCollider box = end.AddComponent<BoxCollider>();
-		box.isTrigger = true;
-		box.size = new Vector3(1, 10, 10);
-		CheckPoints cp = end.AddComponent<CheckPoints>();
-		cp.End = true;
-		cp.MM = PM.MM;
-		cp.MMWide = PM.MMWide;
 	}
 
 	[Fact]

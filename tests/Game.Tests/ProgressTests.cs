@@ -80,14 +80,7 @@ public class ProgressTests : GameTest
 		// Earlier drives and rides.
 		GameControl.control.DrivePlayed = "Yes";
 		GameControl.control.RidePlayed = "Yes";
-		Player.Tap("TapToStartButton");
-		Player.Wait(3);
-		Player.Tap("CardRunButton");
-		Player.Wait(4);
-		Player.Tap("CCSelectButton");
-		Player.Wait(2);
-		Player.Tap("CCCSelectButton");
-		Player.Wait(12);
+		TapIntoRun();
 		Assert.Equal("Yes", GameControl.control.RunPlayed);
 		Assert.Empty(Social.ReportedProgress);
 		Assert.False(Find<MainMenu>("MainMenu").ThePlayerButton.enabled);

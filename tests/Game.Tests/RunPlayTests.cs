@@ -13,15 +13,11 @@ public class RunPlayTests : GameTest
 	MyCharacterController cc;
 	PauseMenu pm;
 
-	/// <summary>Tap to start, Let's play, the Run card, the character, the costume: the run is on.</summary>
+	/// <summary>Tap to start, the Run card, the character, the costume: the run is on.</summary>
 	void StartRun()
 	{
 		LaunchToMenu();
-		Player.Tap("TapToStartButton"); Player.Wait(3);
-		Player.Tap("LetsPlayButton"); Player.Wait(2);
-		Player.Tap("CardRunButton"); Player.Wait(4);
-		Player.Tap("CCSelectButton"); Player.Wait(2);
-		Player.Tap("CCCSelectButton"); Player.Wait(13);
+		TapIntoRun();
 		runner = GameObject.FindGameObjectWithTag("Player");
 		cc = runner.GetComponent<MyCharacterController>();
 		pm = Find<PauseMenu>("PauseMenu");

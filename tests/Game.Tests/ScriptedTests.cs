@@ -16,11 +16,7 @@ public class ScriptedTests : GameTest
 		LaunchToMenu();
 		atMenu?.Invoke();
 		GC.RightTutorial = GC.RightTutorial1 = GC.UpTutorial = GC.DownTutorial = GC.BalanceTutorial = GC.EBTutorial = "Yes";
-		Tap("TapToStartButton", 1.5f);
-		Tap("LetsPlayButton", 1.2f);
-		Tap("CardRunButton", 3.5f);
-		Tap("CCSelectButton", 1.5f);
-		Tap("CCCSelectButton", 12f);
+		TapIntoRun();
 		return UnityEngine.Object.FindObjectsOfType<MyCharacterController>().Single(c => c.isActiveAndEnabled);
 	}
 
@@ -298,11 +294,7 @@ public class ScriptedTests : GameTest
 		Assert.Equal(5.696f, tcam.CamQuad.transform.localScale.x);
 		// The wide menu is the one the taps reach, through to a run.
 		GC.RightTutorial = GC.RightTutorial1 = GC.UpTutorial = GC.DownTutorial = GC.BalanceTutorial = GC.EBTutorial = "Yes";
-		Tap("TapToStartButton", 1.5f);
-		Tap("LetsPlayButton", 1.2f);
-		Tap("CardRunButton", 3.5f);
-		Tap("CCSelectButton", 1.5f);
-		Tap("CCCSelectButton", 12f);
+		TapIntoRun();
 		Assert.True(SawLine("anim MainMenuWide: MainMenuTapStart") && SawLine("anim MainMenuWide: MainMenuCCChosen"));
 		Assert.DoesNotContain(Seen, l => l.StartsWith("anim MainMenu: "));
 		Assert.True(Find<PauseMenu>("PauseMenu").PlayTime && Find<GameHandler>("GameManager").YoshikoDefault.activeSelf);
