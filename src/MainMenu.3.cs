@@ -497,17 +497,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
         }
         if (Advertisement.isShowing == false && AdDone == false)
         {
-            //PopUps 
-            AdsMessages.SetActive(false);
-            AdsMessages.SetActive(true);
-            FailedMessage.SetActive(true);
-            SuccessMessage.SetActive(false);
-            SuccessClaimed.SetActive(false);
-            SuccessMessage1.SetActive(false);
-            SuccessUnlock.SetActive(false);
-            StopCoroutine("WaitDeactive");
-            StartCoroutine("WaitDeactive");
-            TouchEnded();
+            HandleShowResult(ShowResult.Failed);
         }
     }
     void HandleShowResult(ShowResult result)
@@ -532,21 +522,8 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
                 TouchEnded();
             break;
 
-            //Did not finish
+            //Did not finish, or failed
             case ShowResult.Skipped:
-                AdsMessages.SetActive(false);
-                AdsMessages.SetActive(true);
-                FailedMessage.SetActive(true);
-                SuccessMessage.SetActive(false);
-                SuccessClaimed.SetActive(false);
-                SuccessMessage1.SetActive(false);
-                SuccessUnlock.SetActive(false);
-                StopCoroutine("WaitDeactive");
-                StartCoroutine("WaitDeactive");
-                TouchEnded();
-            break;
-
-            //Failed
             case ShowResult.Failed:
                 AdsMessages.SetActive(false);
                 AdsMessages.SetActive(true);
