@@ -131,6 +131,15 @@ public static class Scenes
 			// Each price tag carries the collider its price button is tapped on.
 			foreach (string price in new[] { "YoshikoPriceGift", "YoshikoPrice1", "YoshikoPrice2", "MisakiPrice1", "MisakiPrice2", "ItsukiPrice1", "ItsukiPrice2" })
 				Part(menu, price, typeof(BoxCollider));
+			// So does each vehicle's price tag; the tags and the locks start switched off, as the menu only ever switches them on.
+			MainMenu mm = Get<MainMenu>(menu);
+			Part(menu, "Motor1Price", typeof(BoxCollider));
+			Part(menu, "NissanPrice", typeof(BoxCollider));
+			mm.Motor1Button = mm.Motor1Price.GetComponent<BoxCollider>();
+			mm.NissanButButton = mm.NissanPrice.GetComponent<BoxCollider>();
+			Part(menu, "MotorLock");
+			Part(menu, "CarLock");
+			foreach (GameObject off in new[] { mm.Motor1Price, mm.NissanPrice, mm.MotorLock, mm.CarLock }) off.Inactive();
 			// An achievement's claim button starts switched off; AchievmentsCheck switches it on once unlocked.
 			foreach (string ach in new[] { "ThePlayer", "ICanDoIt", "FastFail", "Watcher", "RobotCrasher", "GoodMechanic", "TheRider", "TeamWork", "PowerUp", "Teamwork2" })
 			{
@@ -165,6 +174,9 @@ public static class Scenes
 		pm.FinalGems = Counter("FinalGems", pm).Do(s => s.DoGemCount = true);
 		// The double-up button is a sprite with its own collider.
 		pm.DoubleUpSp = Placeholder("DoubleUpSp", pm.gameObject, typeof(SpriteRenderer), typeof(BoxCollider)).GetComponent<SpriteRenderer>();
+		// The not-enough-gems message starts switched off; a continue without the gems shows it.
+		pm.FailNotEnoughGems = Placeholder("FailNotEnoughGems", pm.gameObject);
+		pm.FailNotEnoughGems.Inactive();
 	}
 
 	// ---- the table machinery ----

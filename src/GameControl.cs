@@ -113,8 +113,8 @@ public class GameControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Banks a finished run once (StartOver clears SyncDone): its coins and XP, and one more
-	/// finished run for today's goal; then saves.
+	/// Banks a finished run once (StartOver clears SyncDone): its coins and XP, the rank they
+	/// give, and one more finished run for today's goal; then saves.
 	/// </summary>
 	public void Synchronization ()
 	{
@@ -127,6 +127,7 @@ public class GameControl : MonoBehaviour
 			TotalXp += pm.RunXpCount;
 		if (ModeSelected == "Drive" || ModeSelected == "Ride")
 			TotalXp += pm.CarXpSum;
+		pm.Ranking ();
 		NewDay ();
 		FinishedCounter++;
 		if (FinishedCounter >= 5 && !DailyGoalDone)
@@ -196,9 +197,15 @@ public class GameControl : MonoBehaviour
 		if (ModeSelected == "MainMenu")
 		{
 			if (pm.MM.gameObject.activeInHierarchy)
+			{
+				pm.MM.StopCoroutine ("WaitDo");
 				pm.MM.Do = false;
+			}
 			if (pm.MMWide.gameObject.activeInHierarchy)
+			{
+				pm.MMWide.StopCoroutine ("WaitDo");
 				pm.MMWide.Do = false;
+			}
 		}
 		else
 			pm.Do = false;

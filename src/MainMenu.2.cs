@@ -2260,13 +2260,13 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 						{
 							RestartOptCancelButtonShadow.SetActive(false);
 							
-							// Cancel puts back the values taken when Options opened. Only the
-							// stored selections are restored here, not the camera HDR, motion blur
-							// or material brightness that were applied live.
+							// Cancel puts back the values taken when Options opened and applies
+							// them again.
 							GameControl.control.BrightnessSelected = currentBR;
 							GameControl.control.HDRSelected = currentHDR;
 							GameControl.control.MotionBlurSelected = currentMB;
 							GameControl.control.ResSelected = currentRes;
+							OptionsExecuter();
 							
 							RestartOptQ.Play("BackToMainMenuPannelOut");
 							StopCoroutine("WaitQBack");

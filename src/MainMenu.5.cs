@@ -253,7 +253,6 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
             PM.CalculateEarnedCoins();
             PMAC.enabled = true;
             PMAC.Play("PauseMenuCarEnd");
-            PM.Ranking();
             // Coroutines are started by name, so renaming WaitEnd, WaitSync or WaitGCSync breaks
             // these calls only at runtime.
             StartCoroutine("WaitEnd");
@@ -280,7 +279,6 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
             PM.IsPaused = true;
             PM.CalculateEarnedCoins();
             PMAC.Play("PauseMenuCarEnd");
-            PM.Ranking();
             StartCoroutine("WaitEnd");
             StartCoroutine("WaitSync");
             StartCoroutine("WaitGCSync");

@@ -245,6 +245,7 @@ public class MyCharacterController : MonoBehaviour
 		{
 			anim.enabled = true;
 		}
+		InvokeRepeating("TDController", 0f, TDRepeaingTime);
 	}
 	/// <summary>
 	/// Refills the energy bar to its full width of 5.49457, clears the listed zone and obstacle

@@ -133,6 +133,9 @@ public class MainMenuTests : GameTest
 		Assert.False(mm.Do);
 		Tap("RestartOptCancelButton", 2.5f);
 		Assert.Equal(new[] { "Normal", "On", "Normal", "On" }, Settings(gc));
+		Assert.True(mm.ResNormalTick.activeSelf && !mm.ResLowTick.activeSelf && mm.HDROnTick.activeSelf && mm.BrNormalTick.activeSelf && mm.MBOnTick.activeSelf);
+		Assert.True(Find<Camera>("MenuCamera").hdr && Find<RadialBlurScript>("MenuCamera").enabled);
+		Assert.Equal(0.615f, mm.TTexMaterial.GetFloat("_Brightness"));
 		Assert.True(Count("anim MainMenu: MainMenuOptionsBack") == 2 && !mm.RestartOptQ.enabled && mm.Do);
 
 		Tap("OptionsButton");

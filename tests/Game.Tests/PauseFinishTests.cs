@@ -78,7 +78,7 @@ public class PauseFinishTests : GameTest
 	public void AnEmptyBarAsksToContinueForGemsAtADoublingPriceOrAnAd()
 	{
 		StartRun();
-		PM.FailNotEnoughGems.SetActive(false); // the message is hidden until needed
+		Assert.False(PM.FailNotEnoughGems.activeSelf);
 		try
 		{
 			// The first empty bar: price 1, and an ad may pay it; a skipped ad shows the question again.
@@ -142,19 +142,22 @@ public class PauseFinishTests : GameTest
 	public void FinishBanksTheRunOnceShowsItAndKeepsANewHighScoreWithItsBonus()
 	{
 		StartRun();
-		// Before the end: an old high score above 10, and 500 XP earned on the way.
+		// Before the end: an old high score above 10, 99,800 XP banked and 500 earned on the way.
 		GameControl.control.RunHighScore = 20;
+		GameControl.control.TotalXp = 99800;
 		PM.RunXpCount = 500;
 		EndPointAhead(20);
 		Social.ReportedScores.Clear();
 		WaitUntil(() => PM.EndPointReached, 5);
-		Player.Wait(0.5f);
+		Player.Wait(1.5f);
 		Assert.True(SawLine("anim PauseMenu: PauseMenuCarEnd"));
 		Assert.False(PM.PlayTime);
 		Assert.True(SawLine("text FinalXp: 500"));
 		Assert.True(SawLine("text FinalCoins: 50"));
-		Assert.True(SawLine("text PlayerRankText: Beginner"));
-		Assert.True(SawLine("text RankPercentage: 0%"));
+		// The rank counts the run just banked.
+		Assert.True(SawLine("text PlayerRankText: Intermediate"));
+		Assert.True(SawLine("text RankPercentage: 33%"));
+		Assert.Equal("Intermediate", GameControl.control.PlayerRank);
 		int score = (int)(500 / (PM.minutes * 60f + PM.seconds) * 108f);
 		Assert.True(SawLine("text FinalMetersDis1: New " + score));
 		Assert.True(SawLine("text BonusEB: 3") && SawLine("text BonusGem: 2"));
@@ -168,10 +171,10 @@ public class PauseFinishTests : GameTest
 		Player.Wait(4);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(350, GameControl.control.TotalCoins);
-		Assert.Equal(500, GameControl.control.TotalXp);
+		Assert.Equal(100300, GameControl.control.TotalXp);
 		Player.Wait(5);
 		Assert.Equal(350, GameControl.control.TotalCoins);
-		Assert.Equal(500, GameControl.control.TotalXp);
+		Assert.Equal(100300, GameControl.control.TotalXp);
 
 		// The double-up ad adds the earned coins once more, once per run.
 		Player.Tap("DoubleUpSp");
@@ -197,6 +200,6 @@ public class PauseFinishTests : GameTest
 		Assert.True(SawLine("text BonusEB: 0") && SawLine("text BonusGem: 0"));
 		Assert.Equal(7, GameControl.control.TotalGems);
 		Assert.Equal(410, GameControl.control.TotalCoins);
-		Assert.Equal(600, GameControl.control.TotalXp);
+		Assert.Equal(100400, GameControl.control.TotalXp);
 	}
 }

@@ -61,6 +61,7 @@ public class SetupTests : GameTest
 		Assert.Equal(300, GC.TotalCoins);
 		Assert.Equal("Yes", GC.YHeadPhoneUnlocked);
 		Assert.True(mm.SuccessUnlock.activeInHierarchy);
+		Assert.False(mm.Do); // the daily goal's panel holds the menu until its OK
 		Assert.Contains("\"YHeadPhoneUnlocked\":\"Yes\"", File.ReadAllText(Path.Combine(DataPath, "SavedGame.json")));
 		Tap("DailyGoalOkButton", 0.5f);
 		Tap("CCCSelectButton", 11.5f);
@@ -169,12 +170,12 @@ public class SetupTests : GameTest
 		Assert.False(mm.Mitsubishi.activeSelf || mm.CarBuyButton.gameObject.activeSelf);
 		// A locked car does not play, and 300 coins do not buy it.
 		Tap("CarPlayButton", 0.2f);
-		Tap("NissanButButton", 0.6f);
+		Tap("NissanPrice", 0.6f);
 		Assert.Equal("MainMenu", GC.ModeSelected);
 		Assert.Equal(300, GC.TotalCoins);
 		Assert.Equal("No", GC.NissanCheck);
 		GC.TotalCoins = 9000;
-		Tap("NissanButButton", 0.6f);
+		Tap("NissanPrice", 0.6f);
 		Assert.Equal(260, GC.TotalCoins);
 		Assert.Equal("Yes", GC.NissanCheck);
 		Assert.False(mm.NissanPrice.activeSelf || mm.CarLock.activeSelf);
@@ -209,12 +210,12 @@ public class SetupTests : GameTest
 		// With no motorbike owned, neither the upgrades nor the ride open, and 300 coins buy nothing.
 		Tap("MotorUpgradeButton", 0.2f);
 		Tap("MotorPlayButton", 0.2f);
-		Tap("Motor1Button", 0.6f);
+		Tap("Motor1Price", 0.6f);
 		Assert.False(SawLine("anim MainMenu: MainMenuCRideUpgrade") || SawLine("anim MainMenu: MotorPlay"));
 		Assert.Equal(300, GC.TotalCoins);
 		Assert.Equal("No", GC.Motor1Check);
 		GC.TotalCoins = 10000;
-		Tap("Motor1Button", 0.6f);
+		Tap("Motor1Price", 0.6f);
 		Assert.Equal(5500, GC.TotalCoins);
 		Assert.Equal("Yes", GC.Motor1Check);
 		Assert.False(mm.Motor1Price.activeSelf || mm.MotorLock.activeSelf);
@@ -241,6 +242,16 @@ public class SetupTests : GameTest
 		Assert.Equal(2375f, gh.Motor.GetComponent<CarController>().m_FullTorqueOverAllWheels);
 		Assert.Equal(1.15f, gh.Motor.GetComponent<CarUserControl>().ShieldLevel);
 		Assert.Equal(0.0004375f, gh.Motor.GetComponent<CarUserControl>().NPL);
+
+		// Still owned at the next start: no price or lock on its card.
+		Launch();
+		Player.Wait(10);
+		Tap("TapToStartButton", 1.5f);
+		Tap("LetsPlayButton", 1.2f);
+		Tap("CardArrowRightButton", 1.2f);
+		Tap("CardRideButton", 5f);
+		Assert.True(MM.Motor1.activeSelf);
+		Assert.False(MM.Motor1Price.activeSelf || MM.MotorLock.activeSelf);
 	}
 
 	[Fact]
