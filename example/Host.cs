@@ -58,13 +58,35 @@ public static class Player
 	/// </summary>
 	public static void Tap(string name)
 	{
+		Touch(PointOn(name), Vector2.zero);
+	}
+
+	/// <summary>
+	/// A finger down on the same point as Tap's, resting there (Stationary) until SECONDS of
+	/// simulated time have passed since it came down, then up for one frame; then no touches.
+	/// </summary>
+	public static void Hold(string name, float seconds)
+	{
+		Vector2 p = PointOn(name);
+		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 });
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Stationary, tapCount = 1 });
+		EngineHost.Run(seconds - 1f / 30f);
+		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended, tapCount = 1 });
+		EngineHost.Frame();
+		EngineHost.SetTouches();
+	}
+
+	/// <summary>The screen point of the centre of the collider of the active object NAME, through the touch camera.</summary>
+	static Vector2 PointOn(string name)
+	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) throw new ArgumentException("no active object " + name);
 		Vector3 centre = go.transform.position;
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box != null) centre += Vector3.Scale(box.center, go.transform.lossyScale);
 		Vector3 p = TouchCamera().WorldToScreenPoint(centre);
-		Touch(new Vector2(p.x, p.y), Vector2.zero);
+		return new Vector2(p.x, p.y);
 	}
 
 	/// <summary>A 300 px swipe from the centre of the screen: up, down, left or right.</summary>

@@ -57,6 +57,9 @@ public static class Scenes
 			Get<BoxCollider>(part).size = new Vector3(0.1f, 0.1f, 0.1f);
 			Get<BoxCollider>(part).isTrigger = true;
 		}
+		// Built, the bar takes the small scale of a HUD under the camera, so that its handle's drift of
+		// 1 local unit a second is slower than a tap's push of 0.1 world units a second.
+		Find("BalanceBar").transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
 		Row("MainMenu", null, null, null, typeof(MainMenu), typeof(Animator));
 		Row("MainMenuWide", null, null, null, typeof(MainMenu), typeof(Animator)).Inactive();
 		Row("PauseMenu", null, null, null, typeof(PauseMenu), typeof(Animator));

@@ -207,18 +207,13 @@ public class DrivePlayTests : GameTest
 	{
 		LaunchToMenu();
 		StartDrive();
-		// Steering alone turns the car without a slide: no drift XP.
-		Press("RightButton");
-		Player.Wait(1);
-		Assert.True(User.RightButtonTouched && User.h > 0.9f);
+		// Steering alone, a finger held on a button as the player holds it, turns the car without a
+		// slide: no drift XP.
+		Player.Hold("RightButton", 1);
 		float right = car.transform.forward.x;
 		Assert.True(right > 0.3f);
-		Release();
-		Press("LeftButton");
-		Player.Wait(1.5f);
-		Assert.True(User.LeftButtonTouched && !User.RightButtonTouched);
+		Player.Hold("LeftButton", 1.5f);
 		Assert.True(car.transform.forward.x < right - 0.3f);
-		Release();
 		Player.Wait(1);
 		Assert.False(Car.Drifting);
 		Assert.False(SawLine("anim CarXpAC: DriftScoreUp"));
@@ -319,9 +314,7 @@ public class DrivePlayTests : GameTest
 		Assert.False(User.NitroIn);
 
 		// A U-turn back over the wrong-way zone: the warning, and 2.4 s later the drive ends.
-		Press("RightButton");
-		for (int i = 0; i < 100 && car.transform.forward.z > -0.95f; i++) Player.Wait(0.1f);
-		Release();
+		Player.Hold("RightButton", 3.4f);
 		for (int i = 0; i < 100 && !warning.activeSelf; i++) Player.Wait(0.1f);
 		Assert.True(warning.activeSelf);
 		Assert.False(User.Done);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -34,6 +35,15 @@ public class FirstLaunchTests : GameTest
 		Player.Wait(2);
 		Assert.True(SawLine("clip FirstSceneHandler: FirstSceneAgreedAnim"));
 		Assert.Equal("FirstScene", SceneManager.GetActiveScene().name);
+		// The permission screen's settings button opens this app's page of the phone's settings.
+		StringWriter errors = new StringWriter();
+		TextWriter stderr = Console.Error;
+		Console.SetError(errors);
+		try { Player.Tap("SettingsPerButton"); }
+		finally { Console.SetError(stderr); }
+		Assert.Equal("", errors.ToString());
+		Assert.True(SawLine("activity android.settings.APPLICATION_DETAILS_SETTINGS android.net.Uri.fromParts(package, null, null)"));
+		Player.Wait(2);
 		Player.Tap("ContinuePerButton");
 		Player.Wait(12);
 		Assert.True(SawLine("clip FirstSceneHandler: FirstScenePer1Anim"));

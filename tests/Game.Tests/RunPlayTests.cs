@@ -59,7 +59,8 @@ public class RunPlayTests : GameTest
 		Assert.True(cc.grounded && pm.PlayTime);
 		float x0 = X;
 		Player.Wait(1);
-		Assert.InRange(X - x0, 5, 15);
+		// A steady side-view run: 7 x 1.05 = 7.35 m/s, once the start has eased in.
+		Assert.InRange(X - x0, 7, 7.4f);
 
 		Player.Swipe("up");
 		Player.Wait(0.3f);
@@ -93,11 +94,14 @@ public class RunPlayTests : GameTest
 		Assert.InRange(drone.position.y, 3, 7);
 		Assert.InRange(drone.eulerAngles.y, 85, 90);
 
-		// A switch zone turns the side view into lane view; in the middle lane either way is open, once.
-		Place("LaneSwitch", null, 5, new Vector3(1, 4, 4), go =>
+		// A switch zone turns the side view into lane view and, 3 s on, pulls the runner over to its fixed
+		// lane, 6 m past it; in the middle lane either way is open, once.
+		float lane = X + 11;
+		Place("LaneSwitch", "Triggers", 5, new Vector3(1, 4, 4), go =>
 		{
 			TirggerSwitch s = go.GetComponent<TirggerSwitch>();
 			s.Switch = true; s.CC = cc; s.ColObject = runner.name;
+			s.FixedPosition = true; s.FixedPos = new Vector3(lane, 0, 0);
 		}, typeof(TirggerSwitch));
 		Place("Middle", null, 5, new Vector3(40, 4, 4), null);
 		Player.Wait(3);
@@ -114,6 +118,7 @@ public class RunPlayTests : GameTest
 		Player.Wait(3);
 		Assert.InRange(cam.eulerAngles.x, 5, 6.2f);
 		Assert.InRange(drone.eulerAngles.y, 0, 5);
+		Assert.Equal(lane, X, 1);
 	}
 
 	GameObject Cell(float ahead)
@@ -146,12 +151,13 @@ public class RunPlayTests : GameTest
 		RunTo(mine.transform.position.x - 2);
 		float e0 = Energy;
 		RunTo(mine.transform.position.x + 1.5f);
-		// Two mines in a row cost once: 0.7 for the hit and 0.4 for the knock-back, which slows the run.
-		Assert.InRange(e0 - Energy, 1.1f, 1.2f);
+		// Two mines in a row cost once: 0.7 for the hit and 0.4 for the knock-back, which slows the run
+		// (and the bar drains meanwhile).
+		Assert.InRange(e0 - Energy, 1.1f, 1.25f);
 		Assert.True(SawLine("clip RunCamera: CamShakeHurt") && cc.BBoxSpeedDoer);
 		// A pickup met while knocked back bursts but gives nothing.
 		float e1 = Energy;
-		GameObject lost = Cell(1.5f);
+		GameObject lost = Cell(1f);
 		RunTo(lost.transform.position.x + 1);
 		Assert.False(lost.GetComponent<BoxCollider>().enabled);
 		Assert.True(Energy <= e1);
@@ -166,6 +172,19 @@ public class RunPlayTests : GameTest
 		Assert.InRange(Energy - e2, 0.8f, 0.95f);
 		Assert.True(SawLine("clip EnergyCell: EnergyBoom"));
 		Assert.False(cell.GetComponent<BoxCollider>().enabled);
+		// A battery adds one drone, though both of the runner's colliders touch it in one step.
+		GameObject battery = Place("Battery", null, 4, Vector3.one, go =>
+		{
+			EnergyCell b = go.GetComponent<EnergyCell>();
+			b.Energy = false; b.Battery = true;
+			b.DroneCounter = go.GetComponent<TextMesh>();
+			b.CirShape = new GameObject("CirShape");
+			b.ParentAnim = go.GetComponent<Animation>();
+			b.PSIdle = b.Boom = go.GetComponent<ParticleSystem>();
+		}, typeof(TextMesh), typeof(Animation), typeof(ParticleSystem), typeof(AudioSource), typeof(EnergyCell));
+		RunTo(battery.transform.position.x + 1);
+		Assert.Equal(1, GameControl.control.DroneCounter);
+		Assert.True(SawLine("text Battery: 1") && SawLine("clip Battery: NumberChange"));
 		// Pickups never fill the bar past full.
 		for (int i = 0; i < 3; i++)
 		{
@@ -343,7 +362,16 @@ public class RunPlayTests : GameTest
 		Assert.Equal(x, X, 2);
 		Player.Wait(1);
 		Assert.True(cc.PlatformTime && !cc.BalanceOut);
-		RunTo(beam.transform.position.x + 7);
+		// Taps that keep pushing the handle back to the centre carry the runner over the rest of the beam
+		// without another fall.
+		Transform centre = GameObject.Find("BalanceCenter").transform;
+		for (int i = 0; i < 100 && cc.BalanceTime; i++)
+		{
+			Player.Tap(handle.position.x > centre.position.x ? "LeftBL" : "RightBL");
+			Player.Wait(0.1f);
+			Assert.False(cc.BalanceOut);
+		}
+		Assert.True(X > beam.transform.position.x + 6);
 		Assert.True(!cc.BalanceTime && SawLine("anim BalanceBar: BalanceBarFadeOut"));
 	}
 }

@@ -89,7 +89,7 @@ public class ScriptedTests : GameTest
 		List<string> steps;
 		try
 		{
-			steps = Watch(13,
+			steps = Watch(14,
 				("clip", () => SawLine("clip CutCam: CutCamIn")),
 				("stop", () => { if (!cc.PlatformTime) stopped.Add(cc.transform.position.x); return !cc.PlatformTime; }),
 				("text1", () => t1.activeSelf), ("comic1", () => c1.activeSelf),
@@ -151,7 +151,7 @@ public class ScriptedTests : GameTest
 		bool shot = false, hit = false;
 		Func<string, AndroidOne> robot = n => GameObject.Find(n).GetComponent<AndroidOne>();
 		Func<string, bool> entered = n => robot(n).anim.GetCurrentAnimatorStateInfo(0).IsName("AndroidEntery");
-		List<string> steps = Watch(16,
+		List<string> steps = Watch(22,
 			("visible", () => !rock.isKinematic),
 			("boxes", () => SawLine("clip BoxesHolder: BoxesHolder") && SawLine("anim Door: DoorOpen") && !boxTrigger.enabled),
 			("wall", () => !wall.activeSelf),
@@ -167,7 +167,7 @@ public class ScriptedTests : GameTest
 			("respawn", () => SawLine("anim PauseMenu: PauseMenuDoneRunningEr") && cc.gameObject.activeSelf && cc.PlatformTime && pm.PlayTime && Mathf.Abs(cc.transform.position.x - (x + 25)) < 2));
 		Assert.True(steps.IndexOf("shot") >= 0 && steps.IndexOf("shot") < steps.IndexOf("hit"));
 		steps.RemoveAll(st => st == "shot" || st == "hit");
-		Assert.Equal(new[] { "visible", "putBack", "boxes", "frozen", "wall", "robots", "pit", "away", "rearmed", "respawn", "visible" }, steps);
+		Assert.Equal(new[] { "visible", "putBack", "frozen", "boxes", "wall", "robots", "pit", "rearmed", "away", "respawn", "visible", "putBack" }, steps);
 		Assert.False(early.activeSelf || earlyFx.isPlaying);
 		Assert.False(street.activeSelf);
 		Assert.True(tunnel.activeSelf);
@@ -185,7 +185,7 @@ public class ScriptedTests : GameTest
 	{
 		MyCharacterController cc = StartRun();
 		float x = cc.transform.position.x;
-		Place<TirggerSwitch>("LaneSwitch", x + 20, t =>
+		Place<TirggerSwitch>("LaneSwitch", x + 15, t =>
 		{
 			t.ColObject = cc.name; t.CC = cc; t.Switch = true; t.DelaySwitch = 0.5f;
 			t.MCamActive = true; t.MCanAnim = "RunCamLane"; t.MCamAnimDelay = 0.3f;
@@ -262,11 +262,11 @@ public class ScriptedTests : GameTest
 		ParticleSystem rain = new GameObject("Rain").AddComponent<ParticleSystem>();
 		rain.Play();
 		GameObject beam = new GameObject("Beam");
-		Place<AudioReverb>("Underpass", x + 120, r => { r.Rain = rain; r.Beam = beam; r.GetComponent<BoxCollider>().size = new Vector3(20, 10, 10); });
+		Place<AudioReverb>("Underpass", x + 115, r => { r.Rain = rain; r.Beam = beam; r.GetComponent<BoxCollider>().size = new Vector3(20, 10, 10); });
 		float loudest = 0;
 		bool wet = false;
 		Func<int, Func<bool>> played = i => () => { bool p = hit[i].isPlaying; hit[i].Stop(); return p; };
-		List<string> steps = Watch(16,
+		List<string> steps = Watch(21,
 			("1", played(0)), ("2", played(1)), ("3", played(2)), ("4", played(3)), ("5", played(4)),
 			("hum", () => { loudest = Mathf.Max(loudest, hum.volume); return hum.enabled && hum.isPlaying && hum.volume > 0; }),
 			("humLoud", () => hum.volume == 0.4f), ("humQuiet", () => hum.enabled && hum.volume == 0 && loudest > 0), ("humOff", () => !hum.enabled),

@@ -218,10 +218,11 @@ namespace UnityEngine
             return !ignoredLayers[a.go.layer, b.go.layer] && !ignoredPairs.Contains(Pair(a, b));
         }
 
-        // To every script of the collider's object and of its rigidbody's object, disabled ones too, as in the engine.
+        // To every script of the collider's object and of its rigidbody's object, disabled ones too, as in the engine;
+        // none once an earlier callback of the step has switched the collider off (disabled, or its object deactivated).
         static void Send(Collider self, Collider other, string message)
         {
-            if (self.destroyed || !self.go.activeInHierarchy) return;
+            if (self.destroyed || !self.enabled || !self.go.activeInHierarchy) return;
             List<GameObject> targets = new List<GameObject> { self.go };
             Rigidbody body = self.attachedRigidbody;
             if (!(body is null) && !ReferenceEquals(body.go, self.go)) targets.Add(body.go);

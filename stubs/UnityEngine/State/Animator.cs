@@ -56,7 +56,7 @@ namespace UnityEngine
 	{
 		readonly string name;
 		internal AnimatorStateInfo(string name) { this.name = name; }
-		public bool IsName(string name) => name == this.name || name == "Base Layer." + this.name;
+		public bool IsName(string name) => name != "" && (name == this.name || name == "Base Layer." + this.name);
 	}
 
 	public struct AnimatorTransitionInfo
