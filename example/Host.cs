@@ -67,14 +67,7 @@ public static class Player
 	/// </summary>
 	public static void Hold(string name, float seconds)
 	{
-		Vector2 p = PointOn(name);
-		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Began, tapCount = 1 });
-		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Stationary, tapCount = 1 });
-		EngineHost.Run(seconds - 1f / 30f);
-		EngineHost.SetTouches(new Touch { fingerId = 0, position = p, phase = TouchPhase.Ended, tapCount = 1 });
-		EngineHost.Frame();
-		EngineHost.SetTouches();
+		Touch(PointOn(name), Vector2.zero, seconds - 1f / 30f);
 	}
 
 	/// <summary>The screen point of the centre of the collider of the active object NAME, through the touch camera.</summary>
@@ -99,10 +92,16 @@ public static class Player
 
 	public static void Wait(float seconds) { EngineHost.Run(seconds); }
 
-	static void Touch(Vector2 start, Vector2 move)
+	/// <summary>A finger down for one frame, resting (Stationary) for held more seconds, then up for one frame; then no touches.</summary>
+	static void Touch(Vector2 start, Vector2 move, float held = 0)
 	{
 		EngineHost.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began, tapCount = 1 });
 		EngineHost.Frame();
+		if (held > 0)
+		{
+			EngineHost.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Stationary, tapCount = 1 });
+			EngineHost.Run(held);
+		}
 		EngineHost.SetTouches(new Touch { fingerId = 0, position = start + move, deltaPosition = move, phase = TouchPhase.Ended, tapCount = 1 });
 		EngineHost.Frame();
 		EngineHost.SetTouches();
