@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -58,16 +59,17 @@ public static class Player
 	/// </summary>
 	public static void Tap(string name)
 	{
-		Touch(PointOn(name), Vector2.zero);
+		Touch(new[] { PointOn(name) }, Vector2.zero);
 	}
 
 	/// <summary>
-	/// A finger down on the same point as Tap's, resting there (Stationary) until SECONDS of
-	/// simulated time have passed since it came down, then up for one frame; then no touches.
+	/// One finger on each of the objects NAMES (fingerIds 0, 1, ...), on the same point as Tap's, all
+	/// down in the same frame, resting there (Stationary) until SECONDS of simulated time have passed
+	/// since they came down, then all up in the same frame; then no touches.
 	/// </summary>
-	public static void Hold(string name, float seconds)
+	public static void Hold(float seconds, params string[] names)
 	{
-		Touch(PointOn(name), Vector2.zero, seconds - 1f / 30f);
+		Touch(names.Select(PointOn).ToArray(), Vector2.zero, seconds - 1f / 30f);
 	}
 
 	/// <summary>The screen point of the centre of the collider of the active object NAME, through the touch camera.</summary>
@@ -87,24 +89,33 @@ public static class Player
 	{
 		Vector2 d = dir == "up" ? Vector2.up : dir == "down" ? Vector2.down : dir == "left" ? Vector2.left
 			: dir == "right" ? Vector2.right : throw new ArgumentException("no direction " + dir);
-		Touch(new Vector2(Screen.width / 2f, Screen.height / 2f), d * 300f);
+		Touch(new[] { new Vector2(Screen.width / 2f, Screen.height / 2f) }, d * 300f);
 	}
 
 	public static void Wait(float seconds) { EngineHost.Run(seconds); }
 
-	/// <summary>A finger down for one frame, resting (Stationary) for held more seconds, then up for one frame; then no touches.</summary>
-	static void Touch(Vector2 start, Vector2 move, float held = 0)
+	/// <summary>
+	/// A finger down on each start point for one frame, resting (Stationary) for held more seconds,
+	/// then all moved by move and up for one frame; then no touches.
+	/// </summary>
+	static void Touch(Vector2[] starts, Vector2 move, float held = 0)
 	{
-		EngineHost.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began, tapCount = 1 });
+		Fingers(starts, Vector2.zero, TouchPhase.Began);
 		EngineHost.Frame();
 		if (held > 0)
 		{
-			EngineHost.SetTouches(new Touch { fingerId = 0, position = start, phase = TouchPhase.Stationary, tapCount = 1 });
+			Fingers(starts, Vector2.zero, TouchPhase.Stationary);
 			EngineHost.Run(held);
 		}
-		EngineHost.SetTouches(new Touch { fingerId = 0, position = start + move, deltaPosition = move, phase = TouchPhase.Ended, tapCount = 1 });
+		Fingers(starts, move, TouchPhase.Ended);
 		EngineHost.Frame();
 		EngineHost.SetTouches();
+	}
+
+	static void Fingers(Vector2[] starts, Vector2 move, TouchPhase phase)
+	{
+		EngineHost.SetTouches(starts.Select((p, i) =>
+			new Touch { fingerId = i, position = p + move, deltaPosition = move, phase = phase, tapCount = 1 }).ToArray());
 	}
 
 	/// <summary>The camera the scene's scripts raycast touches through (TCam), else the main camera.</summary>

@@ -209,10 +209,10 @@ public class DrivePlayTests : GameTest
 		StartDrive();
 		// Steering alone, a finger held on a button as the player holds it, turns the car without a
 		// slide: no drift XP.
-		Player.Hold("RightButton", 1);
+		Player.Hold(1, "RightButton");
 		float right = car.transform.forward.x;
 		Assert.True(right > 0.3f);
-		Player.Hold("LeftButton", 1.5f);
+		Player.Hold(1.5f, "LeftButton");
 		Assert.True(car.transform.forward.x < right - 0.3f);
 		Player.Wait(1);
 		Assert.False(Car.Drifting);
@@ -314,7 +314,7 @@ public class DrivePlayTests : GameTest
 		Assert.False(User.NitroIn);
 
 		// A U-turn back over the wrong-way zone: the warning, and 2.4 s later the drive ends.
-		Player.Hold("RightButton", 3.4f);
+		Player.Hold(3.4f, "RightButton");
 		for (int i = 0; i < 100 && !warning.activeSelf; i++) Player.Wait(0.1f);
 		Assert.True(warning.activeSelf);
 		Assert.False(User.Done);
@@ -354,12 +354,11 @@ public class DrivePlayTests : GameTest
 		Assert.True(SawLine("text CarAirXp: " + air + " XP!"));
 		Assert.True(SawLine("text XpCounterHUD: " + air));
 
-		// A drift on the bike earns XP too, added to the jump's.
-		Press("DriftButton", "LeftButton");
+		// A drift on the bike, the drift and steering buttons held together, earns XP too, added to the jump's.
+		Player.Hold(1.5f, "DriftButton", "LeftButton");
+		Assert.True(car.transform.forward.x < -0.3f);
 		Player.Wait(1.5f);
-		Assert.True(Car.Drifting && car.transform.forward.x < -0.3f);
-		Release();
-		Player.Wait(1.5f);
+		Assert.False(Car.Drifting);
 		Assert.True(PM.CarXpSum > air + 60);
 		Assert.True(SawLine("text XpCounterHUD: " + PM.CarXpSum));
 	}
