@@ -73,7 +73,7 @@ public static class Player
 	}
 
 	/// <summary>The screen point of the centre of the collider of the active object NAME, through the touch camera.</summary>
-	static Vector2 PointOn(string name)
+	public static Vector2 PointOn(string name)
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) throw new ArgumentException("no active object " + name);

@@ -36,13 +36,7 @@ public class DrivePlayTests : GameTest
 	/// <summary>Fingers down on the HUD buttons (one frame), then resting on them until Release.</summary>
 	void Press(params string[] buttons)
 	{
-		Camera cam = Find<Camera>("TCam");
-		held = buttons.Select((b, i) =>
-		{
-			GameObject go = GameObject.Find(b);
-			Vector3 p = cam.WorldToScreenPoint(go.transform.position + Vector3.Scale(go.GetComponent<BoxCollider>().center, go.transform.lossyScale));
-			return new Touch { fingerId = i, position = new Vector2(p.x, p.y), phase = TouchPhase.Began, tapCount = 1 };
-		}).ToArray();
+		held = buttons.Select((b, i) => new Touch { fingerId = i, position = Player.PointOn(b), phase = TouchPhase.Began, tapCount = 1 }).ToArray();
 		Touches(TouchPhase.Began);
 		Touches(TouchPhase.Stationary);
 	}
