@@ -301,12 +301,11 @@ public class CollisionManager : MonoBehaviour
 
         for (float i = 0f; i <= 1f;)
         {
-            // Advances by deltaTime / timer. At 60 fps with a 0.1 s timer that is about 0.17 per
-            // step, about 6 steps in all.
+            // Advances by deltaTime / timer each frame, so the fade lasts timer seconds.
             i += (1f / timer) * Time.deltaTime;
             // Lerp clamps i, so the last step lands exactly on end.
             HoverSound.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds((1f / timer) * Time.deltaTime);
+            yield return null;
         }
     }
 }

@@ -10,6 +10,7 @@ public class LightFollower : MonoBehaviour
 	float offsetZ;
 	Vector3 currentVelocity;
 	Vector3 lookAheadPos;
+	Vector3 lastTargetPosition;
 	public Transform BasePos ;
 	public float damping = 1;
 	public float lookAheadFactor = 3;
@@ -91,17 +92,18 @@ public class LightFollower : MonoBehaviour
 					InTunnel = false;
 					// Keeps the faster fade-in rate for 3 seconds after leaving the tunnel, then
 					// drops it back to zero.
+					StopCoroutine("WaitTunnelFactor");
 					StartCoroutine("WaitTunnelFactor");
 				}
 
-				float xAhead = Target.position.x;
+				float xAhead = (Target.position - lastTargetPosition).x;
 				Vector3 direction = Target.position - transform.position;
 				
 				Quaternion targetRotation = Quaternion.LookRotation(direction) ; 
 				// The negated quaternion gives the same rotation, only its sign is flipped.
 				transform.rotation = Quaternion.Lerp (transform.rotation, new Quaternion(-targetRotation.x,-targetRotation.y,-targetRotation.z,-targetRotation.w), 0.7f * Time.deltaTime);
 				
-				bool moveThresholdMet = xAhead > lookAheadMoveThreshold;
+				bool moveThresholdMet = Mathf.Abs(xAhead) > lookAheadMoveThreshold;
 				if (moveThresholdMet == true)
 				{
 					lookAheadPos = lookAheadFactor * Vector3.right * Mathf.Sign (xAhead);
@@ -117,6 +119,7 @@ public class LightFollower : MonoBehaviour
 				// it.
 				desired = new Vector3(desired.x, Mathf.Clamp(desired.y,yPosRestriction,Mathf.Infinity), desired.z);
 				transform.position = desired ; 
+				lastTargetPosition = Target.position;
 				
 			}
 			
@@ -160,9 +163,8 @@ public class LightFollower : MonoBehaviour
 			gameObject.SetActive(false);
 		}
 		
-		// Target must already be set, so FixedUpdate needs a mode other than Drive or Ride to have
-		// gone through a car lookup first.
-		if (Target.gameObject.activeInHierarchy == false)
+		// Target is set only by a car lookup in Drive or Ride.
+		if (Target != null && Target.gameObject.activeInHierarchy == false)
 		{
 			AudioBox.volume = 0;
 			AudioFade = false;

@@ -23,6 +23,7 @@ public class MissileStrikeDetectore : MonoBehaviour
     float DelayCamAnim;
     PauseMenu PM;
     bool RessetDone = true;
+    float ArmedAt;
 
     void Start()
     {
@@ -43,7 +44,7 @@ public class MissileStrikeDetectore : MonoBehaviour
         {
 
             // Arming zones only. This is a fallback reset, first after 30 s and then every 90 s,
-            // for when the 6 s reset has not set RessetDone.
+            // for a trap armed more than 6 s ago that the 6 s reset has not set RessetDone.
             InvokeRepeating("CheckResset", 30.0f, 90.0f);
         }
 
@@ -126,6 +127,7 @@ public class MissileStrikeDetectore : MonoBehaviour
             MSObj.Detected = true;
 
             RessetDone = false;
+            ArmedAt = Time.time;
         }
 
         // The friendly zone does not set Detected when arming, so entering other arming zones
@@ -210,6 +212,7 @@ public class MissileStrikeDetectore : MonoBehaviour
             }
 
             RessetDone = false;
+            ArmedAt = Time.time;
         }
 
         // The AI trap fires only if an arming zone set Detected first.
@@ -281,7 +284,7 @@ public class MissileStrikeDetectore : MonoBehaviour
         // The fallback reset applies only in car modes.
         if (GameControl.control.ModeSelected == "Drive" || GameControl.control.ModeSelected == "Ride")
         {
-            if (RessetDone != true)
+            if (RessetDone != true && Time.time - ArmedAt > 6.0f)
             {
                 Resset();
             }

@@ -19,13 +19,21 @@ public class RadialBlurScript : MonoBehaviour
 
 	private Material CheckMaterial (Shader shader, Material material)
 	{
-		// Builds the material on first use and again whenever the shader changes. DontSave keeps
-		// it out of saved scenes.
+		// Builds the material on first use and again whenever the shader changes, destroying the
+		// old one. DontSave keeps it out of saved scenes, so it is destroyed by hand.
 		if (material == null || material.shader != shader) {
+			if (material)
+				DestroyImmediate (material);
 			material = new Material (shader);
 			material.hideFlags = HideFlags.DontSave;
 		}
 		return material;
+	}
+
+	void OnDisable ()
+	{
+		if (blurMaterial)
+			DestroyImmediate (blurMaterial);
 	}
 
 	// Use this for initialization

@@ -24,6 +24,11 @@ namespace UnityStandardAssets.ImageEffects
             return material;
         }
 
+        void OnDisable() {
+            if (material)
+                DestroyImmediate(material);
+        }
+
         void OnRenderImage(RenderTexture source, RenderTexture destination) {
             material = CheckMaterial(shader, material);
 

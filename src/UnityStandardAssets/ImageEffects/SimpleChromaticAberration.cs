@@ -28,6 +28,11 @@ namespace UnityStandardAssets.ImageEffects
             return material;
         }
 
+        void OnDisable() {
+            if (material)
+                DestroyImmediate(material);
+        }
+
         void OnRenderImage(RenderTexture source, RenderTexture destination) {
             material = CheckMaterial(shader, material);
             material.SetFloat("_GradThresh", GradThresh);

@@ -29,6 +29,11 @@ namespace UnityStandardAssets.ImageEffects {
             return material;
         }
 
+        void OnDisable() {
+            if (material)
+                DestroyImmediate(material);
+        }
+
         void OnRenderImage(RenderTexture source, RenderTexture destination) {
             material = CheckMaterial(shader, material);
             material.SetFloat("_DeltaX", DeltaX);
