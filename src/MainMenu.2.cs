@@ -4215,7 +4215,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 						{
 							YoshikoGiftShadow.SetActive(false);
 							
-							// Outfit prices: HeadPhone 2700, Hat 4500, Misaki 1 threshold 4500,
+							// Outfit prices: HeadPhone 2700, Hat 4500, Misaki 1 4500,
 							// Skirt 4300, Itsuki White 2300, Itsuki Red 4100. When coins are
 							// short, the not-enough panel is shown with Do cleared.
 							if(GameControl.control.TotalCoins<2700)
@@ -4304,7 +4304,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener {
 								Do = false;
 								DoDelay = 0.5f;
 								StartCoroutine ("WaitDo");
-								GameControl.control.TotalCoins = GameControl.control.TotalCoins-2800;
+								GameControl.control.TotalCoins = GameControl.control.TotalCoins-4500;
 								MisakiShortUnlocked = true;
 								GameControl.control.Riku1Unlocked = "Yes";
 								AdsMessages.SetActive(false);

@@ -747,8 +747,7 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
             PM.CarCam.m_MoveSpeed = 22;
         }
 
-        // RukiSelected picks the branch, but the Riku intro only plays for CharacterMade "5". Code
-        // "6" with RukiSelected true plays nothing here.
+        // RukiSelected picks the branch; CharacterMade "5" and "6" pick Riku's model.
         if (GameControl.control.ModeSelected == "Run" && RukiSelected == false)
         {
 
@@ -878,6 +877,12 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
                    
 
                 }
+            }
+            if (GameControl.control.CharacterMade == "6")
+            {
+                gameHandler.Ruki1.SetActive(false);
+                gameHandler.Ruki1Demo.gameObject.SetActive(true);
+                gameHandler.Ruki1Demo.Play("RikuRunIntro" + GameControl.control.RunPlaceRiku);
             }
         }
         // This is set at the end on every path, including when no branch above matched.

@@ -195,10 +195,8 @@ public partial class MainMenu : MonoBehaviour, IStoreListener
         // Calculating is still true here in Run mode, because the car branch never runs.
         if (GameControl.control.ModeSelected == "Run" && RukiSelected && Calculating)
         {
-            // If only BalanceTutorial is not "Yes", neither this block nor the cycling block runs,
-            // and RunPlaceRiku stays as it was.
             if (GameControl.control.RightTutorial == "No" || GameControl.control.RightTutorial1 == "No" || GameControl.control.UpTutorial == "No" || GameControl.control.DownTutorial == "No"
-            || GameControl.control.EBTutorial == "No")
+            || GameControl.control.BalanceTutorial == "No" || GameControl.control.EBTutorial == "No")
             {
                 GameControl.control.RunPlaceRiku = "1";
                 Calculating = false;

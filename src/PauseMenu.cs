@@ -555,9 +555,9 @@ public class PauseMenu : MonoBehaviour
 		float step = 1.0f / timer;
 
 		while (i <= 1.0f) {
-			i += step * Time.unscaledTime;
+			i += step * Time.unscaledDeltaTime;
 			AudioListener.volume = Mathf.Lerp (start, end, i);
-			yield return new WaitForSecondsRealtime (step * Time.unscaledTime);
+			yield return new WaitForSecondsRealtime (step * Time.unscaledDeltaTime);
 		}
 	}
 
@@ -894,8 +894,7 @@ public class PauseMenu : MonoBehaviour
 							// 70 adds 2 per frame.
 							float PointCount = Car.speed / 35f;
 							EarnedXp = (int)PointCount + EarnedXp;
-							// The label is rebuilt only when the total changes. There is no branch
-							// for 271 to 300, so in that range the previous label stays.
+							// The label is rebuilt only when the total changes.
 							if (LastEarnedXp != EarnedXp) {
 								if (EarnedXp <= 30) {
 									CarXp.text = EarnedXp.ToString () + " XP!";
@@ -934,7 +933,7 @@ public class PauseMenu : MonoBehaviour
 									CarXp.text = EarnedXp.ToString () + " XP, terrific!";
 									CarXpShadow.text = CarXp.text;
 								}
-								if (EarnedXp > 240 && EarnedXp <= 270)
+								if (EarnedXp > 240 && EarnedXp <= 300)
 								{
 									CarXp.text = EarnedXp.ToString () + " XP, Marvelous!";
 									CarXpShadow.text = CarXp.text;
@@ -988,7 +987,7 @@ public class PauseMenu : MonoBehaviour
 									CarXp.text = EarnedXp.ToString () + " XP, terrific!";
 									CarXpShadow.text = CarXp.text;
 								}
-								if (EarnedXp > 240 && EarnedXp <= 270) {
+								if (EarnedXp > 240 && EarnedXp <= 300) {
 									CarXp.text = EarnedXp.ToString () + " XP, Marvelous!";
 									CarXpShadow.text = CarXp.text;
 								}
@@ -2323,9 +2322,6 @@ public class PauseMenu : MonoBehaviour
 		switch (result)
 		{
 		case ShowResult.Finished:				
-			// The coin and gem reward and the success message happen only once a runner controller
-			// has been assigned. Otherwise a finished ad only clears touches.
-			if (CC != null) 
 			{
 				GameControl.control.TotalCoins = GameControl.control.TotalCoins + 50;
 				GameControl.control.TotalGems = GameControl.control.TotalGems + 1;

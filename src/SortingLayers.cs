@@ -133,7 +133,7 @@ public class SortingLayers : MonoBehaviour
                     // over 2 min 30 s gives 500 / 150 * 108 = 360.
                     float Run = PM.RunXpCount / ((PM.minutes * 60f) + PM.seconds) * 108f;
                     // if the NEW high score is greater than the earlier high score... there is a new score added on
-                    if (Run > GameControl.control.RunHighScore)
+                    if ((int)Run > GameControl.control.RunHighScore)
                     {
                         TM.text = "New " + ((int)Run).ToString();
                         //check to see this isnt the first run (with a high score)
@@ -164,7 +164,7 @@ public class SortingLayers : MonoBehaviour
 
 
                     // This cannot fire after a new score is stored, since the stored value is Run
-                    // truncated. An exact tie matches neither branch and leaves the texts
+                    // truncated. A tie in whole numbers matches neither branch and leaves the texts
                     // unchanged.
                     if (Run < GameControl.control.RunHighScore)         //else it's lower than the last high score (repeated run)
                     {
@@ -179,7 +179,7 @@ public class SortingLayers : MonoBehaviour
                     // Drive scales XP per second by 128 instead of 108. Otherwise it follows the
                     // same rules as Run.
                     float Drive = PM.CarXpSum / ((PM.minutes * 60f) + PM.seconds) * 128f;
-                    if (Drive > GameControl.control.CarHighScore) {
+                    if ((int)Drive > GameControl.control.CarHighScore) {
                         TM.text = "New " + ((int)Drive).ToString();             //new high score
                         if (GameControl.control.CarHighScore > 10)
                         {
@@ -214,7 +214,7 @@ public class SortingLayers : MonoBehaviour
                 {
                     // Ride reuses the car XP sum and the 128 scale but keeps its own high score.
                     float Ride = PM.CarXpSum / ((PM.minutes * 60f) + PM.seconds) * 128f;
-                    if (Ride > GameControl.control.RideHighScore)
+                    if ((int)Ride > GameControl.control.RideHighScore)
                     {
                         TM.text = "New " + ((int)Ride).ToString();             //new high score
                         if (GameControl.control.RideHighScore > 10)

@@ -355,5 +355,14 @@ public class DrivePlayTests : GameTest
 		Assert.False(Car.Drifting);
 		Assert.True(PM.CarXpSum > air + 60);
 		Assert.True(SawLine("text XpCounterHUD: " + PM.CarXpSum));
+
+		// Paused, the store's ad pays on a ride as on a run.
+		Player.Tap("PauseButton");
+		Player.Wait(1);
+		Player.Tap("PauseMenu/StoreButton");
+		Player.Wait(1);
+		Player.Tap("PauseMenu/StoreAdButton");
+		Player.Wait(0.6f);
+		Assert.True(PM.CoinCounter.text == "350" && PM.GemCounter.text == "6" && PM.MM.SuccessMessage.activeSelf);
 	}
 }

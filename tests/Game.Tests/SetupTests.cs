@@ -94,6 +94,11 @@ public class SetupTests : GameTest
 		Assert.True(mm.Riku1.gameObject.activeSelf && mm.LockIcon.activeSelf && mm.MisakiPrice1.activeSelf);
 		Tap("CCCXButton", 0.6f);
 		Assert.False(SawLine("anim MainMenu: MainMenuCChosenBack"));
+		// The 4500 outfit costs what it asks.
+		GC.TotalCoins = 5000;
+		Tap("MisakiPrice1", 0.6f);
+		Assert.Equal("500", mm.PrefTotalCoin.text);
+		Tap("DailyGoalOkButton", 0.5f);
 		Tap("CCCArrowLeftButton", 0.6f);
 		Assert.True(mm.Riku.gameObject.activeSelf);
 		Assert.False(mm.Riku1.gameObject.activeSelf || mm.LockIcon.activeSelf || mm.MisakiPrice1.activeSelf);
