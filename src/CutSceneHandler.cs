@@ -112,8 +112,8 @@ public class CutSceneHandler : MonoBehaviour {
     /// </summary>
     public void Skip()
     {
-        // Each block that does not match calls End, so a call made while a later text is showing
-        // still turns on the black screen.
+        // Only the text that is showing moves on; when none has a next text, End turns on the black
+        // screen.
         if(FirstText.activeInHierarchy && SecondText != null)
         {
             Box.enabled = false;
@@ -134,14 +134,7 @@ public class CutSceneHandler : MonoBehaviour {
 
         }
 
-        else
-        {
-            End();
-        }
-
-        // This check uses the state left by the block above, so a single call can cascade through
-        // several texts in one frame.
-        if (SecondText.activeInHierarchy && ThirdText != null)
+        else if (SecondText.activeInHierarchy && ThirdText != null)
         {
             StopCoroutine("WaitThirdText");
 
@@ -155,12 +148,7 @@ public class CutSceneHandler : MonoBehaviour {
             }
         }
 
-        else
-        {
-            End();
-        }
-
-        if (ThirdText.activeInHierarchy && ForthText != null)
+        else if (ThirdText.activeInHierarchy && ForthText != null)
         {
             StopCoroutine("WaitForthText");
 
@@ -174,12 +162,7 @@ public class CutSceneHandler : MonoBehaviour {
             }
         }
 
-        else
-        {
-            End();
-        }
-
-        if (ForthText.activeInHierarchy && FifthText != null)
+        else if (ForthText.activeInHierarchy && FifthText != null)
         {
             StopCoroutine("WaitFifthText");
 
@@ -193,12 +176,7 @@ public class CutSceneHandler : MonoBehaviour {
             }
         }
 
-        else
-        {
-            End();
-        }
-
-        if (FifthText.activeInHierarchy && SixthText != null)
+        else if (FifthText.activeInHierarchy && SixthText != null)
         {
             StopCoroutine("WaitSixthText");
 
@@ -212,12 +190,7 @@ public class CutSceneHandler : MonoBehaviour {
             }
         }
 
-        else
-        {
-            End();
-        }
-
-        if (SixthText.activeInHierarchy && SeventhText != null)
+        else if (SixthText.activeInHierarchy && SeventhText != null)
         {
             StopCoroutine("WaitSeventhText");
 
@@ -390,7 +363,7 @@ public class CutSceneHandler : MonoBehaviour {
     void End()
     {
 		if (BlackScreen != null) {
-			StopCoroutine("End");
+			StopCoroutine("WaitEnd");
 			BlackScreen.SetActive(true);
 		}
     }

@@ -10,6 +10,7 @@ public class DronFollow : MonoBehaviour {
 	float offsetZ;				//Private variable to store the offset distance between the player and camera
 	Vector3 currentVelocity;		//Private global only to store a reference to the camera velocity
 	Vector3 lookAheadPos;		//Private global only to store a reference to the lookahead pos
+	Vector3 lastTargetPosition;
 
 	public float damping = 1f;				//Smoothing value
 	public float lookAheadFactor = 3f;		//Multiplier for look ahead pos
@@ -132,11 +133,12 @@ public class DronFollow : MonoBehaviour {
         }
 
 		//HANDLING CHARACTER LOOK AHEAD FACTOR
-		float xMoveDelta = CCModel.position.x;
+		float xMoveDelta = (CCModel.position - lastTargetPosition).x;
+		lastTargetPosition = CCModel.position;
 		
-		// Uses the player's absolute x position, not its change per frame, so any x greater than
-		// 0.1 fixes lookahead at 3 units to the right.
-		bool updateLookAheadTarget = xMoveDelta > lookAheadMoveThreshold;
+		// A move of more than 0.1 units in one frame sets lookahead to 3 units on that side; smaller
+		// moves let it ease back to zero.
+		bool updateLookAheadTarget = Mathf.Abs(xMoveDelta) > lookAheadMoveThreshold;
 		
 		if(updateLookAheadTarget){
 			lookAheadPos = lookAheadFactor * Vector3.right * Mathf.Sign(xMoveDelta);

@@ -39,15 +39,14 @@ public class GameHandler : MonoBehaviour {
     YPC = YoshikoHeadphone.GetComponent<MyCharacterController>();
     RDC = Ruki.GetComponent<MyCharacterController>();
     R1C = Ruki1.GetComponent<MyCharacterController>();
-		// Start copies the selections from GameControl but not CharacterMade, which keeps its
-		// serialized value until Moder is called. Moder re-reads every field, CharacterMade
-		// included.
+		// Start copies the selections from GameControl, as Moder does.
 		DrivePlace = GameControl.control.DrivePlace;
 		ModeSelected = GameControl.control.ModeSelected;
 		RunPlace = GameControl.control.RunPlace;
 		RunPlaceRiku = GameControl.control.RunPlaceRiku;
     CarMade = GameControl.control.CarMade;
     MotorMade = GameControl.control.MotorMade;
+		CharacterMade = GameControl.control.CharacterMade;
     // Mode is started here, ahead of the GetComponent calls below. This order only works because
     // Mode's opening realtime wait runs past the end of Start.
     StartCoroutine(Mode());

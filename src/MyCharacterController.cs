@@ -318,7 +318,7 @@ public class MyCharacterController : MonoBehaviour
 				transform.position = new Vector3(pos, transform.position.y, transform.position.z);
 
 			}
-			else
+			else if (!GoingRight)
 			{
 				if (LeftRightDust)
 				{
@@ -344,7 +344,7 @@ public class MyCharacterController : MonoBehaviour
 				pos += .07f;
 				transform.position = new Vector3(pos, transform.position.y, transform.position.z);
 			}
-			else
+			else if (!GoingLeft)
 			{
 				if (LeftRightDust)
 				{
@@ -978,6 +978,7 @@ public class MyCharacterController : MonoBehaviour
 					{
 						anim.CrossFade("BlockedGoRight", 0.2f);
 					}
+					PlatformTimeDelay = 2f;
 					StartCoroutine("WaitPlatform");
 					PlatformTimeDelay = 2f;
 					PlatformTime = false;

@@ -66,6 +66,9 @@ public class OnBcameVisibleSetActive : MonoBehaviour
         }
 
         
+        // Cancels a pending disable, so a crafter seen again within 1 second stays animated.
+        if (Crafter)
+            StopCoroutine("WaitCrafter");
     }
 
 

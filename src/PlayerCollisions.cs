@@ -199,7 +199,7 @@ public class PlayerCollisions : MonoBehaviour
             CC.BlockedMiddle = false;
         }
 
-        if(col.gameObject.layer == LayerMask.NameToLayer("Ground") && BlockedDown && CC.PlatformTime == true)
+        if(col.gameObject.layer == LayerMask.NameToLayer("Wall") && BlockedDown && CC.PlatformTime == true)
         {
             CC.BlockedDown = false;
         }

@@ -58,12 +58,12 @@ public class ProjectileFollow1 : MonoBehaviour
 	{
 		if (!OneBullet && !TwoBullet)
 			OneBullet = true;
-		if (OneBullet && !TwoBullet)
+		else if (OneBullet && !TwoBullet)
 		{
 			OneBullet = true;
 			TwoBullet = true;
 		}
-		if (OneBullet && TwoBullet)
+		else if (OneBullet && TwoBullet)
 		{
 			OneBullet = false;
 			TwoBullet = false;

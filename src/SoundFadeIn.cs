@@ -59,7 +59,7 @@ public class SoundFadeIn : MonoBehaviour
     {
         if (col.gameObject.tag == "Player" && Enterned)
         {
-            if (EnDis)
+            if (EnDis && ThisAudio != null)
             {
                 StartCoroutine("Wait");
             }

@@ -193,6 +193,18 @@ public class RunPlayTests : GameTest
 		}
 		Player.Wait(0.1f);
 		Assert.InRange(Energy, 5.3f, 5.49457f);
+		// Stairs whose step is on the wall layer: the runner's down blocker passes it there, and the run goes on past them.
+		GameObject feet = new GameObject("DownBlocker");
+		feet.SetActive(false);
+		feet.transform.parent = runner.transform;
+		feet.transform.localPosition = new Vector3(0, 0.4f, 0);
+		feet.AddComponent<BoxCollider>().isTrigger = true;
+		feet.AddComponent<PlayerCollisions>().BlockedDown = true;
+		feet.SetActive(true);
+		GameObject stairs = Place("Stairs", "Stairs", 10, new Vector3(12, 4, 4), null);
+		Obstacle("Wall", 10, 0, 1);
+		RunTo(stairs.transform.position.x + 12);
+		Assert.True(cc.PlatformTime && !cc.BlockedDone);
 	}
 
 	[Fact]

@@ -107,6 +107,18 @@ public class ScriptedTests : GameTest
 		// Stopped, it stays where it stopped: just past each trigger.
 		Assert.True(stopped.Count > 60 && stopped.All(s => s > x + 20 && s < x + 28 || s > x + 70 && s < x + 78));
 		Assert.True(cc.transform.position.x > x + 80);
+		// A skip while a scene's first text shows moves on to its second text only.
+		GameObject[] texts = Enumerable.Range(1, 6).Select(i => Off("SkipText" + i)).ToArray();
+		CutSceneHandler skip = Place<CutSceneHandler>("SkipScene", cc.transform.position.x + 5, c =>
+		{
+			c.Ending = false;
+			c.FirstText = texts[0]; c.SecondText = texts[1]; c.ThirdText = texts[2]; c.ForthText = texts[3]; c.FifthText = texts[4]; c.SixthText = texts[5];
+			c.DelaySecondText = c.DelayThirdText = c.DelayForthText = c.DelayFifthText = c.DelaySixthText = 30;
+		});
+		WaitUntil(() => texts[0].activeSelf, 3);
+		skip.Skip();
+		Assert.True(texts[1].activeSelf);
+		Assert.False(texts[0].activeSelf || texts[2].activeSelf || texts[5].activeSelf);
 	}
 
 	[Fact]
@@ -178,6 +190,16 @@ public class ScriptedTests : GameTest
 		Assert.Equal(2, Seen.Count(l => l == "anim anim: AndroidEntery"));
 		Assert.Equal(-3f, robot("AndroidOne").transform.position.y);
 		Assert.Equal(-130f, robot("AndroidTwo").transform.position.z);
+		// A crafter that flies out of view and back within a second keeps its animation on.
+		OnBcameVisibleSetActive crafter = Place<OnBcameVisibleSetActive>("Crafter", cc.transform.position.x + 40, c => { c.Crafter = true; c.ParentAnim = c.gameObject.AddComponent<Animation>(); });
+		MeshRenderer seen = crafter.gameObject.AddComponent<MeshRenderer>();
+		crafter.transform.position += Vector3.up * 14;
+		Player.Wait(0.2f);
+		crafter.transform.position += Vector3.up * 500;
+		Player.Wait(0.3f);
+		crafter.transform.position -= Vector3.up * 500;
+		Player.Wait(1.2f);
+		Assert.True(SawLine("clip Crafter: RunCrafterReverse") && seen.isVisible && crafter.ParentAnim.enabled);
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
@@ -74,6 +75,10 @@ public class SetupTests : GameTest
 		Assert.True(gh.RunEndCP3.activeSelf);
 		Assert.False(gh.RunEndCP1.activeSelf || gh.RunEndCP2.activeSelf);
 		Assert.Equal("Yes", GC.RP3);
+		// The scene loaded again during the run starts straight in it, with the same outfit.
+		SceneManager.LoadScene("RunScene");
+		Player.Wait(1);
+		Assert.True(GH.YoshikoHeadphone.activeSelf);
 	}
 
 	[Fact]
