@@ -980,7 +980,6 @@ public class MyCharacterController : MonoBehaviour
 					}
 					PlatformTimeDelay = 2f;
 					StartCoroutine("WaitPlatform");
-					PlatformTimeDelay = 2f;
 					PlatformTime = false;
 				}
 			}
