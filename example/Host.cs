@@ -112,7 +112,8 @@ public static class Player
 		EngineHost.SetTouches();
 	}
 
-	static void Fingers(Vector2[] starts, Vector2 move, TouchPhase phase)
+	/// <summary>One finger on each start point (fingerIds 0, 1, ...), moved by move, all in one phase.</summary>
+	public static void Fingers(Vector2[] starts, Vector2 move, TouchPhase phase)
 	{
 		EngineHost.SetTouches(starts.Select((p, i) =>
 			new Touch { fingerId = i, position = p + move, deltaPosition = move, phase = phase, tapCount = 1 }).ToArray());

@@ -31,12 +31,12 @@ public class DrivePlayTests : GameTest
 		PM = Find<PauseMenu>("PauseMenu");
 	}
 
-	Touch[] held = new Touch[0];
+	Vector2[] held = new Vector2[0];
 
 	/// <summary>Fingers down on the HUD buttons (one frame), then resting on them until Release.</summary>
 	void Press(params string[] buttons)
 	{
-		held = buttons.Select((b, i) => new Touch { fingerId = i, position = Player.PointOn(b), phase = TouchPhase.Began, tapCount = 1 }).ToArray();
+		held = buttons.Select(Player.PointOn).ToArray();
 		Touches(TouchPhase.Began);
 		Touches(TouchPhase.Stationary);
 	}
@@ -49,7 +49,7 @@ public class DrivePlayTests : GameTest
 
 	void Touches(TouchPhase phase)
 	{
-		EngineHost.SetTouches(held.Select(t => { t.phase = phase; return t; }).ToArray());
+		Player.Fingers(held, Vector2.zero, phase);
 		if (phase != TouchPhase.Stationary) EngineHost.Frame();
 	}
 
