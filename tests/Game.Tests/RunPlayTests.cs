@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Run play (job 12): a run started from the menu, driven with swipes and taps; the level pieces a
+/// Run play: a run started from the menu, driven with swipes and taps; the level pieces a
 /// runner meets (obstacles, pickups, robots, tutorials) are placed ahead of it, as a level would.
 /// </summary>
 public class RunPlayTests : GameTest
