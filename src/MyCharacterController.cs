@@ -416,7 +416,7 @@ public class MyCharacterController : MonoBehaviour
 			float start = fadeType == Fade.In ? 0f : 1.0f;
 			float end = fadeType == Fade.In ? 1.0f : 0.0f;
 			float i = 0.0f;
-			float step = 1.0f / (float)timer;
+			float step = 1.0f / timer;
 
 			while (i <= 1f)
 			{
@@ -855,7 +855,7 @@ public class MyCharacterController : MonoBehaviour
 				new Vector3(transform.position.x, transform.position.y + HeightOffset, transform.position.z),
 				Vector3.down,
 				GroundedHeight + HeightOffset,
-				(int)GroundLayer
+				GroundLayer
 			)
 		)
 		{
