@@ -84,9 +84,9 @@ public class EnemyDroid : MonoBehaviour {
         float Xpos = CCModel.position.x;
         // True on either side of zero once |x| passes the threshold. With x = -0.5, threshold 0.1
         // and factor 3, lookAheadPos becomes (-3, 0, 0).
-        bool moveOnNegativeX = Mathf.Abs(Xpos) > lookAheadMoveThreshold;
+        bool updateLookAheadTarget = Mathf.Abs(Xpos) > lookAheadMoveThreshold;
 
-        if (moveOnNegativeX)
+        if (updateLookAheadTarget)
         {
             lookAheadPos = lookAheadFactor * Vector3.right * Mathf.Sign(Xpos);
         }
