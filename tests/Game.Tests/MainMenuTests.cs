@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// The main menu (jobs 4-8): its pages, the settings, the coin and gem stores, in-app purchases
+/// The main menu: its pages, the settings, the coin and gem stores, in-app purchases
 /// and rewarded ads, driven by taps as a player would.
 /// </summary>
 public class MainMenuTests : GameTest
