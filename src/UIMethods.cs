@@ -50,12 +50,12 @@ public class UIMethods : MonoBehaviour
                 if (IsPaused == false)
                 {
                     Ray ray = Cam.ScreenPointToRay(Input.GetTouch(0).position);
-                    RaycastHit ini;
+                    RaycastHit hit;
                     // Buttons are matched by collider name, so the object names must stay exactly
                     // as written.
-                    if (Physics.Raycast(ray, out ini))
+                    if (Physics.Raycast(ray, out hit))
                     {
-                        if (ini.collider.name == "PauseButton")
+                        if (hit.collider.name == "PauseButton")
                         {
                             if (ButtonToched == false)
                             {
@@ -71,7 +71,7 @@ public class UIMethods : MonoBehaviour
                             Time.timeScale = 0;
                         }
 
-                        if (ini.collider.name == "DronButton")
+                        if (hit.collider.name == "DronButton")
                         {
                             if (ButtonToched == false)
                             {
@@ -80,7 +80,7 @@ public class UIMethods : MonoBehaviour
                             }
                         }
 
-                        if (ini.collider.name == "EBButton")
+                        if (hit.collider.name == "EBButton")
                         {
                             if (ButtonToched == false)
                             {
