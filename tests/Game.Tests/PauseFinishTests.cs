@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 14-16: pause, resume, restart and back to the menu; game over and continue; the finish.</summary>
+/// <summary>Pause, resume, restart and back to the menu; game over and continue; the finish.</summary>
 public class PauseFinishTests : GameTest
 {
 	static PauseMenu PM { get { return Find<PauseMenu>("PauseMenu"); } }
