@@ -5,8 +5,8 @@ using UnityStandardAssets.Vehicles.Car;
 using Xunit;
 
 /// <summary>
-/// Job 13, Drive play (issue 6's car scripts): a drive started from the menu, driven with fingers
-/// held on the HUD buttons, through the trigger objects that a level's track would hold.
+/// Drive play: a drive started from the menu, driven with fingers held on the HUD buttons, through
+/// the trigger objects that a level's track would hold.
 /// </summary>
 public class DrivePlayTests : GameTest
 {
@@ -78,7 +78,7 @@ public class DrivePlayTests : GameTest
 	public void DriveMovesTakesMissileAndRobotHitsBoostsAndEndsOnAnEmptyBar()
 	{
 		LaunchToMenu();
-		// The first shield upgrade bought (job 10): every hit is divided by 1.15.
+		// The first shield upgrade bought: every hit is divided by 1.15.
 		GameControl.control.CarShieldLevel = 1.15f;
 		StartDrive();
 		Assert.Equal(1.15f, User.ShieldLevel);
@@ -325,7 +325,7 @@ public class DrivePlayTests : GameTest
 	public void ARideJumpsOffADeckAndDriftsOnTheBikeAndBothEarnXp()
 	{
 		LaunchToMenu();
-		// The first motorbike bought (job 11); the ride starts on a deck 3 m up that ends ahead.
+		// The first motorbike bought; the ride starts on a deck 3 m up that ends ahead.
 		GameControl.control.Motor1Check = "Yes";
 		Find<GameHandler>("GameManager").CarPosCity.position = new Vector3(0, 3, 0);
 		GameObject deck = new GameObject("Deck");
