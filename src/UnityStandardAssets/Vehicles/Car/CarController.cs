@@ -116,7 +116,7 @@ namespace UnityStandardAssets.Vehicles.Car
             // The wheels hold the body on the ground: a pivot sunk under the surface is lifted
             // back onto it and the fall is stopped. Off the ground, gravity has the body.
             RaycastHit hit;
-            DoGroundUP = !Physics.Raycast(transform.position + Vector3.up * HeightOffset, Vector3.down, out hit, GroundedHeight + HeightOffset, (int)GroundLayer);
+            DoGroundUP = !Physics.Raycast(transform.position + Vector3.up * HeightOffset, Vector3.down, out hit, GroundedHeight + HeightOffset, GroundLayer);
             if (!DoGroundUP)
             {
                 if (hit.point.y > transform.position.y)
